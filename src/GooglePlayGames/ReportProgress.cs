@@ -1,0 +1,9 @@
+namespace GooglePlayGames
+{
+    using System;
+
+    /// <summary>
+    /// Reports the progress of an achievement.
+    /// </summary>
+    internal delegate void ReportProgress(string id, double progress, Action<bool> callback);
+}

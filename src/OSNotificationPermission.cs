@@ -1,0 +1,8 @@
+/// <summary>
+/// Values follow order: NotDetermined 0, Denied 1, Authorized 2.
+/// </summary>
+public enum OSNotificationPermission {
+	NotDetermined,
+	Denied,
+	Authorized
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Usermodel
+{
+	public string Name;
+	public Sprite Mypic;
+	public string Description;
+}
