@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boomlagoon.JSON;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -31,7 +31,7 @@ public class Zenritro_ActionsForAllPrefabs : MonoBehaviour
 
 		} else if (giftBox != null) {
 		} else if (promoCodeBox != null) {
-		} else if (thisVideoType!=GTARewardType.NONE) {		//watch video btn..
+		} else if (thisVideoType!=GTARewardType.NoVideo) {		//watch video btn..
 		} else if (buyText != null) {
 		}
 	}
@@ -58,7 +58,7 @@ public class Zenritro_ActionsForAllPrefabs : MonoBehaviour
 
 	public void RateGame()
 	{
-			RatePopup.Instance.Open(GameConfigs2018.gameName,GameConfigs2018.rateMessage);
+			FeedBackPopup.Instance.Open(GameConfigs2018.gameName,GameConfigs2018.rateMessage);
 	}
 	private void setMgCount()
 	{
@@ -100,7 +100,7 @@ public class Zenritro_ActionsForAllPrefabs : MonoBehaviour
 			return;
 		}
 		else
-		if (thisVideoType !=GTARewardType.NONE) {
+		if (thisVideoType !=GTARewardType.NoVideo) {
 			if (GameConfigs2018.mee) {
 				GameConfigs2018.mee.showAnyRewardedVideo(thisVideoType);
 			}

@@ -37,7 +37,7 @@ public class Zenritro_Utils
     public static void addToSavedArray(string arrayName, string item)
     {
         List<string> myArray = getFromSavedArray(arrayName, item);
-        if (!item.Contains(item))
+        if (!myArray.Contains(item))
         {
             myArray.Add(item);
             string json = JsonUtility.ToJson(myArray, true);
