@@ -1,0 +1,82 @@
+// Stand-in for the Google Mobile Ads plug-in: ads load when asked and play to the end at once on Show.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() { return new AdRequest(); }
+        }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class CustomNativeEventArgs : EventArgs { }
+
+    public class RewardBasedVideoAd
+    {
+        static RewardBasedVideoAd instance;
+        public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
+
+        public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<EventArgs> OnAdOpening;
+        public event EventHandler<EventArgs> OnAdStarted;
+        public event EventHandler<Reward> OnAdRewarded;
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        bool loaded;
+        string adUnitId;
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+            loaded = true;
+            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            Debug.Log("Ad shown: rewarded video " + adUnitId);
+            if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
+            if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "reward", Amount = 1 });
+            if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialAd
+    {
+        readonly string adUnitId;
+        bool loaded;
+
+        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request) { loaded = true; }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            Debug.Log("Ad shown: interstitial " + adUnitId);
+        }
+    }
+}
