@@ -224,9 +224,9 @@ public static class MenuScene
 		go.AddComponent<Zenritro_Utils2018> ();
 		Add<Reporter> ("Reporter", go.transform).gameObject.AddComponent<ReporterGUI> ();
 
-		// Its buttons sit where the menu under it has none to catch the press.
+		// The quit popup draws over the menu.
 		ExitNewUI exit = Add<ExitNewUI> ("ExitPopup", go.transform, 360, 640, 720, 1280);
-		exit.gameObject.AddComponent<Canvas> ();
+		exit.gameObject.AddComponent<Canvas> ().sortingOrder = 1;
 		configs.exitAdMee = exit;
 		exit.portrateImg = ExitPanel (exit, "", "P", 1);
 		exit.landscape = ExitPanel (exit, "L", "L", 3);
@@ -261,8 +261,9 @@ public static class MenuScene
 		Image rowImg = Img ("songOriginalui", null, 0, 0, 640, 140);
 		PellatoSongDataUI row = rowImg.gameObject.AddComponent<PellatoSongDataUI> ();
 		Transform r = row.transform;
-		row.gameObject.AddComponent<Button> ().targetGraphic = rowImg;
-		Bind (row, row, "clickOnThis");
+		Button rowBtn = row.gameObject.AddComponent<Button> ();
+		rowBtn.targetGraphic = rowImg;
+		rowBtn.onClick.AddListener (row.clickOnThis);
 		row.Lockset = Img ("Lockset", r, -270, 0, 60, 60).gameObject;
 		row.Unlockset = Img ("Unlockset", r, -270, 0, 60, 60).gameObject;
 		Set (row, "songNameTxt", Txt ("SongNameText", r, "", -60, 30, 300, 40));
@@ -276,7 +277,7 @@ public static class MenuScene
 		Set (row, "progressBarParent", progressBg);
 		Set (row, "progressBar", Img ("ProgressBar", progressBg.transform, 0, 0, 300, 20));
 		Set (row, "progressTxt", Txt ("ProgressTxt", progressBg.transform, "", 0, -20, 300, 20));
-		row.shareToUnlockImg = Bind (Btn ("ShareToUnlock", r, "SHARE", 230, 0, 100, 60), row, "shareNow").GetComponent<Image> ();
+		row.shareToUnlockImg = Btn ("ShareToUnlock", r, "SHARE", 230, 0, 100, 60, row.shareNow).GetComponent<Image> ();
 		EngineHost.MakePrefab (row.gameObject);
 
 		SoundsPage sounds = Add<SoundsPage> ("SoundsPage", Add<Canvas> ("SoundsCanvas", null, 360, 640, 720, 1280).transform, 1000, 0, 720, 1280);
@@ -287,16 +288,16 @@ public static class MenuScene
 		sounds._Allsongslist = new List<GameObject> ();
 		sounds.songOriginalui = row.gameObject;
 		sounds.songsParent = Add<RowLayout> ("SongsList", sp, 0, 380, 640, 140).transform;
-		Bind (Btn ("SongsHomeBtn", sp, "HOME", -250, 560, 180, 90), sounds, "Homeclicked");
+		Btn ("SongsHomeBtn", sp, "HOME", -250, 560, 180, 90, sounds.Homeclicked);
 		Button unlockAll = Btn ("UnlockAllSongsBtn", sp, "UNLOCK ALL", 150, 560, 300, 90);
 		Unlockallsongs unlocker = unlockAll.gameObject.AddComponent<Unlockallsongs> ();
-		Bind (unlockAll, unlocker, "Purchaseallsongs");
+		unlockAll.onClick.AddListener (unlocker.Purchaseallsongs);
 		sounds._unlockallbtn = unlockAll.transform;
 		Image popup = Img ("UnlockAllPopup", sp, 0, 0, 600, 500);
 		sounds._unlockallpopup = popup.transform;
 		sounds._Unlocktext = Txt ("UnlockText", popup.transform, "", 0, 120, 500, 120);
-		Bind (Btn ("UnlockPopupBuyBtn", popup.transform, "BUY", 0, -100, 300, 90), unlocker, "Purchaseallsongs");
-		Bind (Btn ("UnlockPopupCloseBtn", popup.transform, "X", 250, 200, 80, 80), sounds, "Closeunlockallpopup");
+		Btn ("UnlockPopupBuyBtn", popup.transform, "BUY", 0, -100, 300, 90, unlocker.Purchaseallsongs);
+		Btn ("UnlockPopupCloseBtn", popup.transform, "X", 250, 200, 80, 80, sounds.Closeunlockallpopup);
 		soundsPagePrefab = sp.parent.gameObject;
 		EngineHost.MakePrefab (soundsPagePrefab);
 
@@ -318,15 +319,6 @@ public static class MenuScene
 		AudioSource s = owner.gameObject.AddComponent<AudioSource> ();
 		s.playOnAwake = false;
 		return s;
-	}
-
-	// A prefab's button bound by target and method name, as a scene file stores it.
-	static Component Bind (Component button, Component target, string method)
-	{
-		ClickBinding b = button.gameObject.AddComponent<ClickBinding> ();
-		b.target = target;
-		b.method = method;
-		return button;
 	}
 
 	// A watch-video button rewarding the given type.
@@ -353,20 +345,5 @@ public class RowLayout : MonoBehaviour
 		for (int i = 0; i < transform.childCount; i++)
 			if (transform.GetChild (i).gameObject.activeSelf)
 				transform.GetChild (i).localPosition = new Vector3 (0, -150 * n++, 0);
-	}
-}
-
-// A click bound by target and method name, as Unity stores it: a copy made by Instantiate then calls
-// its own copy (the engine stand-in copies runtime listeners unchanged, still pointing at the prefab).
-public class ClickBinding : MonoBehaviour
-{
-	public Component target;
-	public string method;
-
-	void Awake ()
-	{
-		Button b = GetComponent<Button> ();
-		b.onClick = new Button.ButtonClickedEvent ();
-		b.onClick.AddListener (() => target.SendMessage (method));
 	}
 }

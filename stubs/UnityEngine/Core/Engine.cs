@@ -30,6 +30,12 @@ namespace UnityEngine
 		static float fixedTime;
 		static Collider hovered;
 
+		// The device's network: System.Net requests follow the hosts map too.
+		static EngineHost ()
+		{
+			System.Net.WebRequest.DefaultWebProxy = new HostProxy ();
+		}
+
 		// One frame of the player loop.
 		public static void Step (float deltaTime)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for Unity's EventSystem, its pointer events and handlers (one touch pointer, screen == world).
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
@@ -55,8 +56,16 @@ namespace UnityEngine.EventSystems
 			var hits = new List<GameObject> ();
 			foreach (GameObject root in EngineHost.RootObjects ())
 				Collect (root.transform, eventData.position, hits);
+			// A canvas of a higher sorting order draws over the others.
+			hits = hits.OrderBy (SortingOrder).ToList ();
 			for (int i = hits.Count - 1; i >= 0; i--)
 				raycastResults.Add (new RaycastResult { gameObject = hits [i] });
+		}
+
+		static int SortingOrder (GameObject g)
+		{
+			Canvas c = g.GetComponentInParent<Canvas> ();
+			return c != null ? c.sortingOrder : 0;
 		}
 
 		static void Collect (Transform t, Vector2 p, List<GameObject> hits)

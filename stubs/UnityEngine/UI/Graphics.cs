@@ -17,6 +17,7 @@ namespace UnityEngine
 	public sealed class Canvas : Behaviour
 	{
 		public Camera worldCamera { get; set; }
+		public int sortingOrder { get; set; }
 	}
 }
 
