@@ -5,13 +5,153 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+// Jobs 21-27: the example's third scene, "Others", loaded from the menu.
 public class OtherJobsTests : GameTest
 {
-	[Fact]
-	public void ExploreOthers ()
+	void Load ()
 	{
 		Do ("load Others");
-		Run (2);
-		Program.Apply ("show");
+		Run (0.5f);
+	}
+
+	void Act (string command)
+	{
+		Do (command);
+		Run (1 / 30f);
+	}
+
+	void Press (string command, Vector3 p)
+	{
+		Act (FormattableString.Invariant ($"{command} {p.x} {p.y}"));
+	}
+
+	static bool Shown (string name)
+	{
+		return GameObject.Find (name) != null;
+	}
+
+	// What the game printed while the action ran.
+	static string Printed (Action action)
+	{
+		TextWriter console = Console.Out;
+		var output = new StringWriter ();
+		Console.SetOut (output);
+		try {
+			action ();
+		} finally {
+			Console.SetOut (console);
+		}
+		return output.ToString ();
+	}
+
+	// Job 21: 20 tiles in lanes; a press fades one and a hold drains its overlay; it resets 3 s later; Space lays them out again.
+	[Fact]
+	public void BonusTilesFadeDrainResetAndLayOutAgain ()
+	{
+		Load ();
+		Transform stack = GameObject.Find ("BonusTileStack").transform;
+		float start = stack.position.y;
+		GameObject tile = stack.GetChild (0).gameObject;
+		Press ("down", tile.transform.position);
+		Run (0.5f);
+		Act ("up");
+		Assert.Equal (20, stack.childCount);
+		Assert.Equal (0.25f, tile.GetComponent<Image> ().color.a);
+		Assert.InRange (tile.transform.GetChild (0).GetComponent<Image> ().fillAmount, 0.4f, 0.6f);
+		Run (3);
+		Assert.False (tile.activeSelf);
+		Assert.True (stack.position.y < start - 300);
+		Act ("key Space");
+		Assert.True (tile.activeSelf);
+	}
+
+	// Job 22: ten users with name and picture; the toggle reports its state.
+	[Fact]
+	public void UserStripsListTenUsersAndReportTheToggle ()
+	{
+		Load ();
+		Assert.Equal (Enumerable.Range (0, 10).Select (i => "User " + i), GameObject.Find ("UserList").GetComponentsInChildren<Text> ().Select (t => t.text));
+		Assert.Equal ("UserPicture", GameObject.Find ("Picture").GetComponent<Image> ().sprite.name);
+		Assert.Contains ("Toggle True", Printed (() => Act ("tap UserToggle")));
+	}
+
+	// Job 23: a press creates a tile at the height the timer reached; holding grows it.
+	[Fact]
+	public void TileCreatorPlacesATimedTileThatGrowsWhileHeld ()
+	{
+		Load ();
+		Run (1);
+		Act ("down 700 1270");
+		Run (0.5f);
+		Act ("up");
+		Transform tile = GameObject.Find ("TileCreator").transform.GetChild (0);
+		Assert.InRange (tile.position.y, 130, 170);
+		Assert.InRange (tile.localScale.y, 8, 14);
+	}
+
+	// Job 24: the runway moves on; the spare theme is placed in front of the other.
+	[Fact]
+	public void RunwayMovesAndRecyclesATheme ()
+	{
+		Load ();
+		Run (1.5f);
+		Assert.True (GameObject.Find ("Runway").transform.position.z < -30);
+		Assert.Equal (100, GameObject.Find ("Theme1").transform.position.z - GameObject.Find ("Theme2").transform.position.z, 1);
+	}
+
+	// Job 25: meshes combined, the hover texture, the loudness meter, the test song.
+	[Fact]
+	public void MeshesCombineHoverSwapsTextureMeterHearsTestSongPlays ()
+	{
+		Load ();
+		Assert.Equal (8, GameObject.Find ("MeshCombine").GetComponent<MeshFilter> ().mesh.vertices.Length);
+		Assert.False (Shown ("MeshPart1"));
+		Material hover = GameObject.Find ("HoverBox").GetComponent<Renderer> ().material;
+		Act ("tap 360 640");
+		Assert.Equal ("HoverTexture", hover.mainTexture.name);
+		Act ("tap 10 10");
+		Assert.Equal ("NormalTexture", hover.mainTexture.name);
+		Assert.True (GameObject.Find ("LoudnessMeter").GetComponent<Audiosensitivity> ().loudness > 0);
+		Act ("tap TestPlayBtn");
+		Run (0.5f);
+		Assert.InRange (GameObject.Find ("TestSong").GetComponent<AudioSource> ().time, 0.4f, 0.7f);
+	}
+
+	// Job 26: the splash movie plays; the asset bundle's main asset is made; the screenshot is uploaded, then deleted.
+	[Fact]
+	public void SplashBundleAndScreenshotUploadAndDelete ()
+	{
+		string shot = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "www/renlatia/saveimage/uploads", SystemInfo.deviceUniqueIdentifier + ".png");
+		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed (() => { Load (); Run (6f); }));
+		Console.WriteLine ("DBG " + string.Join (",", EngineHost.RootObjects ().Select (g => g.name)));
+		Assert.Contains (EngineHost.RootObjects (), go => go.name == "assets/cube.prefab(Clone)");
+		Assert.True (File.Exists (shot));
+		Act ("tap DeleteScreenShotBtn");
+		Run (1);
+		Assert.False (File.Exists (shot));
+	}
+
+	// Job 27: touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
+	// both countdown panels close after 10 s, the kept object survives a scene load.
+	[Fact]
+	public void TimersHideParticlesCycleTextAndCloseCountdowns ()
+	{
+		Load ();
+		Assert.False (Shown ("LoadingOverlay"));
+		Act ("tap 700 1270");
+		Assert.True (Shown ("Particle"));
+		Run (0.3f);
+		Assert.False (Shown ("Particle"));
+		Run (0.9f);
+		Assert.Equal ("Loading...", GameObject.Find ("LoadRotaterText").GetComponent<Text> ().text);
+		Run (0.5f);
+		Assert.Equal ("Loading.", GameObject.Find ("LoadRotaterText").GetComponent<Text> ().text);
+		Assert.True (Shown ("LevelFailBlackBg"));
+		Run (8.5f);
+		Assert.False (Shown ("LevelFailBlackBg"));
+		Assert.False (Shown ("ContinueBlackBg"));
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.True (Shown ("KeptObject"));
 	}
 }

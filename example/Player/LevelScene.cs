@@ -35,17 +35,20 @@ public static class LevelScene
 			Img ("Lane" + (i + 1), lanes, -300 + 200 * i, 125, 200, 1030).gameObject.AddComponent<dummyBluePrint> ();
 
 		// The tiles: lanes at x -399, -199, 1.4 and 201 in the container, the hit line 150 above the screen's bottom.
-		Transform tiles = Make ("Tiles", c, 100, -640).transform;
+		// A tile's pivot is its bottom left corner, so it starts at its time and reaches to the next.
+		Transform tiles = Make ("Tiles", c, 0, -640).transform;
 		Image hitLine = Pic ("HitLine", tiles, 0, 150, 800, 4);
 		hitLine.color = Color.red;
 		GameObject container = Make ("TileContainer", tiles, 0, 150);
 		Button start = Btn ("StartTile", container.transform, "START", 1.4f, 0, 200, 320, area.startGameOnClick);
+		start.GetComponent<RectTransform> ().pivot = Vector2.zero;
 
 		Image tile = Img ("Tile", null, 0, 0, 200, 320);
 		UIBarBluePrint bar = tile.gameObject.AddComponent<UIBarBluePrint> ();
 		bar.myImg = tile;
 		bar.startTxt = Txt ("TimeText", tile.transform, "");
 		bar.Overlapimage = Pic ("Overlay", tile.transform, 0, 0, 200, 320, false);
+		tile.rectTransform.pivot = bar.Overlapimage.rectTransform.pivot = Vector2.zero;
 		bar.Thumbeffect = Pic ("Thumb", tile.transform, 0, 0, 100, 100, false);
 		bar.Maineffect = Pic ("HoldEffect", tile.transform, 0, 0, 200, 320, false).gameObject;
 		EngineHost.MakePrefab (tile.gameObject);
@@ -60,6 +63,7 @@ public static class LevelScene
 		area.redLineForHitLIne = (RectTransform)hitLine.transform;
 		area.redLineText = Txt ("HitLineText", hitLine.transform, "", -300, 20);
 		area.highliterImg = Pic ("Highlighter", container.transform, 0, 0, 200, 320, false);
+		area.highliterImg.rectTransform.pivot = Vector2.zero;
 		area.startTileForGamePlay = start.GetComponent<Image> ();
 		area.myUICam = cam;
 		area.defaultTileColor = start.GetComponent<Image> ().color = new Color (0.1f, 0.1f, 0.1f);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static SceneKit;
@@ -40,7 +41,9 @@ public static class OtherScene
 		details.Profilepicimg = Pic ("Picture", strip.transform, -250, 0, 100, 100);
 		details.Profilename = Txt ("UserName", strip.transform, "", 0, 0, 300, 40);
 		details.Togglesbtn = Img ("UserToggle", strip.transform, 250, 0, 80, 80).gameObject.AddComponent<Toggle> ();
-		details.Togglesbtn.onValueChanged.AddListener (on => details.Togglestatus ());
+		NoArgCall toggled = details.Togglesbtn.gameObject.AddComponent<NoArgCall> ();
+		toggled.call.AddListener (details.Togglestatus);
+		details.Togglesbtn.onValueChanged.AddListener (toggled.Call);
 		EngineHost.MakePrefab (strip.gameObject);
 		main._Mainstripobj = strip.gameObject;
 
@@ -138,4 +141,13 @@ public static class OtherScene
 		s.clip = Resources.Load<AudioClip> ("tune1");
 		return s;
 	}
+}
+
+// Stands in for an inspector call with no argument on a UnityEvent<bool> (the strip toggle's
+// onValueChanged to Mainstripdetails.Togglestatus), so copies of the strip call their own strip.
+public class NoArgCall : MonoBehaviour
+{
+	public UnityEvent call = new UnityEvent ();
+
+	public void Call (bool value) { call.Invoke (); }
 }

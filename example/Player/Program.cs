@@ -130,7 +130,7 @@ public static class Program
 		return go;
 	}
 
-	// "X Y" in screen pixels, or the centre of the named object.
+	// "X Y" in screen pixels, or the centre of the named object's rect.
 	static Vector2? Point (string arg)
 	{
 		string[] xy = arg.Split (' ');
@@ -141,7 +141,9 @@ public static class Program
 		GameObject go = Find (arg);
 		if (go == null)
 			return null;
-		return new Vector2 (go.transform.position.x, go.transform.position.y);
+		Rect r = ((RectTransform)go.transform).rect;
+		Vector3 p = go.transform.position, s = go.transform.lossyScale;
+		return new Vector2 (p.x + (r.x + r.width / 2) * s.x, p.y + (r.y + r.height / 2) * s.y);
 	}
 
 	static void Show (Transform t, string indent)

@@ -107,7 +107,8 @@ namespace UnityEngine
 
 		public Vector2 sizeDelta { get; set; } = new Vector2 (100, 100);
 		public Vector2 anchoredPosition { get { return lp; } set { lp = new Vector3 (value.x, value.y, lp.z); } }
-		public Rect rect => new Rect (-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
+		public Vector2 pivot { get; set; } = new Vector2 (0.5f, 0.5f);
+		public Rect rect => new Rect (-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
 
 		public void SetSizeWithCurrentAnchors (Axis axis, float size)
 		{

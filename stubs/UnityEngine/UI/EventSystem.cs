@@ -76,8 +76,9 @@ namespace UnityEngine.EventSystems
 				if (!g.enabled || !g.raycastTarget)
 					continue;
 				Vector3 c = t.position, s = t.lossyScale;
-				Vector2 size = ((RectTransform)t).sizeDelta;
-				if (Mathf.Abs (p.x - c.x) <= Mathf.Abs (size.x * s.x) / 2 && Mathf.Abs (p.y - c.y) <= Mathf.Abs (size.y * s.y) / 2) {
+				Rect r = ((RectTransform)t).rect;
+				float x = (p.x - c.x) / s.x, y = (p.y - c.y) / s.y;
+				if (x >= r.x && x <= r.x + r.width && y >= r.y && y <= r.y + r.height) {
 					hits.Add (t.gameObject);
 					break;
 				}

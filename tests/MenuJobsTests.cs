@@ -1,0 +1,376 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The menu scene's tests: the console is read from before the scene starts; the device settings
+// that a test sets are put back after it.
+public abstract class MenuTest : GameTest, IDisposable
+{
+	static readonly TextWriter stdout = Console.Out;
+	readonly StringWriter output = Capture ();
+
+	static StringWriter Capture ()
+	{
+		StringWriter w = new StringWriter ();
+		Console.SetOut (w);
+		return w;
+	}
+
+	void IDisposable.Dispose ()
+	{
+		Console.SetOut (stdout);
+		Console.Error.WriteLine ("DISPOSE " + output.ToString ().Length); File.WriteAllText ("/tmp/menutest-" + GetType ().Name + ".log", output.ToString ());
+		Environment.SetEnvironmentVariable ("GAME_INSTALLED", null);
+		Environment.SetEnvironmentVariable ("GAME_NOTIF", null);
+		Application.quitRequested = false;
+		Dispose ();
+	}
+
+	protected string Printed => output.ToString ();
+
+	protected int Count (string text)
+	{
+		return Printed.Split (new[] { text }, StringSplitOptions.None).Length - 1;
+	}
+
+	// Steps the loop until done, waiting in real time for the replacement server (10 s at most).
+	protected void Until (Func<bool> done)
+	{
+		Stopwatch clock = Stopwatch.StartNew ();
+		while (!done () && clock.Elapsed.TotalSeconds < 10) {
+			Program.Frame (1 / 30f);
+			Thread.Sleep (5);
+		}
+		Assert.True (done (), "timed out");
+	}
+
+	// A tap, then time for the page or panel it moves to arrive.
+	protected void Tap (string name, float seconds = 0.2f)
+	{
+		Do ("tap " + name);
+		Run (seconds);
+	}
+
+	protected void TapAt (Component c, float seconds = 0.2f)
+	{
+		Tap (string.Format (CultureInfo.InvariantCulture, "{0} {1}", c.transform.position.x, c.transform.position.y), seconds);
+	}
+
+	protected static string Text (string path)
+	{
+		return Find<Text> (path).text;
+	}
+
+	protected static PellatoSongDataUI Row (string id)
+	{
+		return SoundsPage.allSongsUI [id];
+	}
+
+	protected static int Gems => PlayerPrefs.GetInt ("Totaldiamonds");
+
+	protected static bool Shown (string path)
+	{
+		return GameObject.Find (path) != null;
+	}
+
+	protected void CatalogueRefreshed ()
+	{
+		Until (() => SoundsPage.allSongsUI.Count == 4);
+	}
+
+	protected void ConfigLoaded ()
+	{
+		Until (() => GameConfigs2018.popupAdImg != null && GameConfigs2018.myImgSprite != null);
+	}
+}
+
+public class MenuJobsTests : MenuTest
+{
+	[Fact]
+	public void Job01_StartSeedsGemsAndLevelAndNamesTheFirstSong ()
+	{
+		Run (1);
+		Assert.Equal (20, Gems);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+		Assert.Contains ("xml data songs count=3", Printed);
+		Assert.Equal ("Tune One", Text ("MenuPage/SongName"));
+		Assert.True (ZenritroGameAudioSource.mee.bgsound.isPlaying);
+		Assert.NotNull (Toaster.mee);
+	}
+
+	[Fact]
+	public void Job02_NavigationSlidesPagesAndPanels ()
+	{
+		Tap ("SettingsBtn", 1.2f);
+		Assert.Equal (0, SettingPage.mee.transform.localPosition.x);
+		Assert.Equal (-1000, MenuPage.me.transform.localPosition.x);
+		Tap ("HomeBtn", 1.2f);
+		Tap ("TaskBtn", 1.2f);
+		Assert.Equal (0, StorePage.mee.transform.localPosition.x);
+		Tap ("LivesBtn", 1.2f);
+		Assert.Equal (0, Find<Transform> ("LivesPanel").localPosition.y);
+		Assert.True (Shown ("BlackBg") && ZenritroGameAudioSource.mee.buttonSound.isPlaying);
+		Tap ("LivesCloseBtn", 1.2f);
+		Assert.False (Shown ("BlackBg"));
+		for (int visit = 1; visit <= 4; visit++) {
+			Assert.False (Shown ("UnlockAllPopup"));
+			Tap ("SongsBtn", 1.2f);
+			Assert.Equal (0, SoundsPage.mee.transform.localPosition.x);
+			if (visit < 4)
+				Tap ("SongsHomeBtn", 1.2f);
+		}
+		Assert.True (Shown ("UnlockAllPopup"));
+	}
+
+	[Fact]
+	public void Job03_CatalogueRefreshRebuildsTheRows ()
+	{
+		CatalogueRefreshed ();
+		Until (() => PlayerPrefs.GetString ("tune2dv") == "2");
+		PlayerPrefs.SetInt ("tune1_s", 2);
+		PlayerPrefs.SetInt ("tune1_h", 150);
+		Tap ("SongsBtn", 1.2f);
+		Assert.Contains ("tune4", PlayerPrefs.GetString ("allsongslistxml500"));
+		Assert.Equal ("Tune Four", Row ("tune4").transform.Find ("SongNameText").GetComponent<Text> ().text);
+		Assert.True (Row ("tune3").Lockset.activeSelf);
+		Assert.True (Row ("tune4").shareToUnlockImg.gameObject.activeSelf);
+		Assert.True (Row ("tune1").Stars [1].activeSelf && !Row ("tune1").Stars [2].activeSelf);
+		Assert.Equal ("HIGH SCORE : 150", Row ("tune1").myHighScore.text);
+		Assert.True (Row ("tune2").transform.Find ("UpdateBadge").gameObject.activeSelf);
+		Assert.Contains ("\"songID\"", PlayerPrefs.GetString ("tune2_json"));
+	}
+
+	[Fact]
+	public void Job04_SongsUpToTheUnlockedLevelDownloadInTurn ()
+	{
+		PlayerPrefs.SetInt ("Totallevelsunlocked", 2);
+		Until (() => PlayerPrefs.GetString ("tune2sv") == "1");
+		Assert.Equal ("2", PlayerPrefs.GetString ("tune1sv"));
+		Assert.False (File.Exists (Path.Combine (data, "tune3.mp3")));
+		Assert.Matches ("ownloading|b/s", Row ("tune1").transform.Find ("ProgressBarBg").Find ("ProgressTxt").GetComponent<Text> ().text);
+		Assert.False (Row ("tune2").transform.Find ("UpdateBadge").gameObject.activeSelf);
+		AudioClip clip = null;
+		SongsServerUpdates.mee.loadMyAudioFromLocal ("tune2", c => clip = c);
+		Until (() => clip != null);
+		Assert.InRange (clip.length, 10, 60);
+	}
+
+	[Fact]
+	public void Job05_LockedRowAsksToBuyAndShareUnlocksItsSong ()
+	{
+		CatalogueRefreshed ();
+		Tap ("SongsBtn", 1.2f);
+		TapAt (Row ("tune3"));
+		Assert.Contains ("purchaseProduct: unlock_all_songs (not paid)", Printed);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+		TapAt (Row ("tune4").shareToUnlockImg, 5.2f);
+		Assert.Contains ("FB.ShareLink", Printed);
+		Assert.Equal (1, PlayerPrefs.GetInt ("tune4shareunlock"));
+		Assert.True (Row ("tune4").Unlockset.activeSelf);
+	}
+
+	[Fact]
+	public void Job06_StoreSellsLivesForGemsAndProductsThroughBilling ()
+	{
+		Tap ("LivesBtn", 1.2f);
+		Tap ("Lives1Btn");
+		Assert.Equal (10, Gems);
+		Assert.Equal ("5", Text ("LivesBtn/Text"));
+		Tap ("LivesCloseBtn", 1.2f);
+		Tap ("TaskBtn", 1.2f);
+		Tap ("GemsSmallBtn");
+		Assert.Contains ("purchaseProduct: gems_small (not paid)", Printed);
+		Assert.Equal (10, Gems);
+		Assert.Equal ("BUY", Text ("GemsSmallBtn/Text"));
+		Prime31.GoogleIABManager.RaisePurchaseSucceeded ("gems_small");
+		Assert.Equal (60, Gems);
+		Assert.Equal ("60", Text ("GemsBtn/Text"));
+	}
+
+	[Fact]
+	public void Job07_WatchVideoRewardsCoinsThenDoubleCoins ()
+	{
+		Tap ("WatchVideoBtn");
+		Assert.Equal (30, Gems);
+		Assert.Equal ("10 coins added successfully..\nwatch one more video to get 20 coins", Text ("WatchVideoText"));
+		Tap ("WatchDoubleBtn");
+		Assert.Equal (50, Gems);
+		Assert.False (Shown ("WatchVideoPop"));
+	}
+
+	[Fact]
+	public void Job08_InterstitialOnTheMenuUntilAdsAreRemoved ()
+	{
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.Equal (2, Count ("Ad shown: interstitial"));
+		PlayerPrefs.SetString ("NoAdsDone", "true");
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.Equal (2, Count ("Ad shown: interstitial"));
+	}
+
+	[Fact]
+	public void Job09_RemoteConfigFeedsTheMenu ()
+	{
+		ConfigLoaded ();
+		Until (() => GameConfigs2018.mee.exitAdMee.allExitImagesAndlinks.Count == 2);
+		Assert.Equal ("Example Games", GameConfigs2018.moreGamePubId);
+		Assert.Equal ("market://details?id=com.example.othergame", GameConfigs2018.popupAdClickLink);
+		Assert.Equal ("com.example.othergame", PlayerPrefs.GetString ("currentgameid"));
+		Assert.Equal ("Get 12 coins", Text ("TaskInstallBtn/Text"));
+		Assert.Contains ("OneSignal initialized: ONESIGNAL_APP_ID_SERVER", Printed);
+	}
+
+	[Fact]
+	public void Job10_InstallTaskGoesFromStoreSearchToReward ()
+	{
+		ConfigLoaded ();
+		Tap ("TaskBtn", 1.2f);
+		Tap ("TaskInstallBtn");
+		Assert.Equal ("Task to complete.", Text ("TaskHeading"));
+		Assert.Equal ("Example Games", Text ("TaskKeyword"));
+		Tap ("TaskCheckBtn");
+		Assert.Contains ("OpenURL: market://search?q=Example Games", Printed);
+		Assert.Equal ("Confirm", Text ("TaskCheckBtn/Text"));
+		Tap ("TaskCheckBtn");
+		Assert.Contains ("Toast: Complete task to get reward..!", Printed);
+		Environment.SetEnvironmentVariable ("GAME_INSTALLED", "com.example.othergame");
+		Tap ("TaskCheckBtn");
+		Assert.Equal (32, Gems);
+		Tap ("TaskInstallBtn");
+		Assert.Equal ("Task Completed", Text ("TaskHeading"));
+	}
+
+	[Fact]
+	public void Job11_SocialRewardsGiftRateAndShare ()
+	{
+		Tap ("GiftBtn");
+		Assert.Equal (GameConfigs2018.discountMessage, Text ("GiftMessage"));
+		Tap ("GiftSubscribeBtn");
+		Assert.Contains ("OpenURL: https://www.youtube.com/user/examplestudio/feed", Printed);
+		Assert.False (Find<Button> ("GiftSubscribeBtn").interactable);
+		Assert.Equal (20, Gems);
+		Run (3);
+		Assert.Equal (70, Gems);
+		Tap ("GiftCloseBtn");
+		Tap ("SettingsBtn", 1.2f);
+		Tap ("RateBtn");
+		Assert.Equal (GameConfigs2018.rateMessage, Text ("FeedbackDescription"));
+		Tap ("FeedbackCloseBtn");
+		Tap ("ShareBtn");
+		Assert.Contains ("FB.ShareLink: http://share.example/game", Printed);
+	}
+
+	[Fact]
+	public void Job12_QuitPopupMoreGamesAndPageAd ()
+	{
+		ConfigLoaded ();
+		Until (() => GameConfigs2018.mee.exitAdMee.allExitImagesAndlinks.Count == 2);
+		Tap ("MoreGamesBtn");
+		Assert.Contains ("OpenURL: market://search?q=pub:Example Games", Printed);
+		Run (3);
+		Tap ("PopupAd");
+		Assert.Contains ("OpenURL: market://details?id=com.example.othergame", Printed);
+		Do ("key Escape");
+		Run (0.1f);
+		Assert.Equal ("Do You want to Quit?", Text ("ExitHeadline"));
+		Assert.NotNull (Find<Image> ("ExitImg2").sprite);
+		Tap ("ExitImg2");
+		Assert.Equal (2, Count ("OpenURL: market://details?id=com.example."));
+		Tap ("QuitYesBtn");
+		Assert.True (Application.quitRequested);
+	}
+
+	[Fact]
+	public void Job13_PromoCodeIsAskedCheckedAndRewarded ()
+	{
+		Tap ("SettingsBtn", 1.2f);
+		Tap ("PromoBtn");
+		Assert.Contains ("PromoCode: Please Enter Promo Code..!", Printed);
+		Do ("send GameConfigs2018 onPromoCode levels_4");
+		Assert.Contains ("Toast: Promo code applied..!", Printed);
+		Assert.Equal (SoundsPage.Totalnoofsongs, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+		Assert.False (PlayerPrefs.HasKey ("NoAdsDone"));
+	}
+
+	[Fact]
+	public void Job14_PlayGamesSignInOutScoresAndAchievements ()
+	{
+		Tap ("SettingsBtn", 1.2f);
+		Assert.Equal ("Sign Out", Text ("SignInBtn/Text"));
+		Tap ("SignInBtn", 1.1f);
+		Assert.Equal ("Sign In", Text ("SignInBtn/Text"));
+		Assert.False (Social.localUser.authenticated);
+		Tap ("SignInBtn", 1.1f);
+		Assert.Equal ("Sign Out", Text ("SignInBtn/Text"));
+		Zenritro_GPGManager.submitScoreToLeaderBoard (120);
+		Zenritro_GPGManager.checkAchievementUnlock (2);
+		Tap ("HomeBtn", 1.2f);
+		Tap ("LeaderboardBtn", 1.2f);
+		Tap ("ShowLeaderboardBtn");
+		Tap ("ShowAchievementsBtn");
+		Assert.Contains ("YOUR_LEADERBOARD_ID: Local Player 120", Printed);
+		Assert.Contains ("YOUR_ACHIEVEMENT_ID_1 100%", Printed);
+		Assert.Contains ("Player sessions=", Printed);
+	}
+
+	[Fact]
+	public void Job15_FacebookAndPushStartAndAnswer ()
+	{
+		Assert.Contains ("FB.ActivateApp", Printed);
+		Tap ("SettingsBtn", 1.2f);
+		Tap ("FbLoginBtn");
+		Assert.Contains ("FB.LogInWithReadPermissions: public_profile, email, user_friends", Printed);
+		Zenritro_FbManager.LogBeforeBuying ("gems_small");
+		Assert.Contains ("fb_mobile_initiated_checkout value=1 {fb_content_id=gems_small", Printed);
+		ConfigLoaded ();
+		GameConfigs2018.mee.ThisGameCategory = GameConfigs2018.GameCategory.Casual;
+		PushNotificator.mee.initOneSignalLocally ();
+		Assert.Contains ("OneSignal initialized: ONESIGNAL_APP_ID_CASUAL", Printed);
+		Do ("send OneSignalRuntimeObject_KEEP onPushNotificationReceived hello");
+		Assert.Contains ("HandleNotificationReceived: hello", Printed);
+		Do ("send GameConfigs2018 onRegisteredForPushNotifications token42");
+		Assert.Equal ("token42", PushNotificator.PushTag);
+	}
+
+	[Fact]
+	public void Job16_NotificationsPingAndJavaHash ()
+	{
+		Assert.Equal (3, AndroidJavaClass.localNotifications.Count);
+		Environment.SetEnvironmentVariable ("GAME_NOTIF", "you got 50 coins");
+		Zenritro_Utils2018.StartLocalNotifications ();
+		Assert.Equal (70, Gems);
+		Assert.Equal (3, AndroidJavaClass.localNotifications.Count);
+		bool? online = null;
+		Zenritro_Utils2018.isInternetConnected (MenuPage.me, "", ok => online = ok);
+		Until (() => online != null);
+		Assert.True (online.Value);
+		Zenritro_Utils2018.StartBelowWithTread ();
+		Until (() => Printed.Contains ("1473490364"));
+	}
+
+	[Fact]
+	public void Job17_EditorRecordsASongWithoutDataAndSavesItsLayout ()
+	{
+		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
+		Tap ("EditorToggle");
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.Equal (1000, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+		Tap ("PlayBtn", 1);
+		Assert.Equal ("Level 1", UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
+		Run (16);
+		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
+		Assert.True (JsonUtility.FromJson<PellatoSongData> (saved).allTimes.Count > 10);
+		Do ("load MenuPage");
+		Run (0.5f);
+		Tap ("DeleteCacheBtn");
+		Assert.False (PlayerPrefs.HasKey ("Totaldiamonds"));
+	}
+}
