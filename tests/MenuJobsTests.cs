@@ -363,8 +363,8 @@ public class MenuJobsTests : MenuTest
 		Do ("load MenuPage");
 		Run (0.5f);
 		Assert.Equal (1000, PlayerPrefs.GetInt ("Totallevelsunlocked"));
-		Tap ("PlayBtn", 1);
-		Assert.Equal ("Level 1", UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
+		Tap ("PlayBtn");
+		Until (() => UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name == "Level 1");
 		Run (16);
 		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
 		Assert.True (JsonUtility.FromJson<PellatoSongData> (saved).allTimes.Count > 10);

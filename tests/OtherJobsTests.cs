@@ -30,6 +30,15 @@ public class OtherJobsTests : GameTest
 		return GameObject.Find (name) != null;
 	}
 
+	// Runs the loop until done, waiting for replies the replacement server sends in real time.
+	void WaitFor (Func<bool> done)
+	{
+		for (int i = 0; i < 1000 && !done (); i++) {
+			Run (0.1f);
+			System.Threading.Thread.Sleep (20);
+		}
+	}
+
 	// What the game printed while the action ran.
 	static string Printed (Action action)
 	{
@@ -122,12 +131,13 @@ public class OtherJobsTests : GameTest
 	public void SplashBundleAndScreenshotUploadAndDelete ()
 	{
 		string shot = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "www/renlatia/saveimage/uploads", SystemInfo.deviceUniqueIdentifier + ".png");
-		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed (() => { Load (); Run (6f); }));
-		Console.WriteLine ("DBG " + string.Join (",", EngineHost.RootObjects ().Select (g => g.name)));
+		File.Delete (shot);
+		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed (Load));
+		WaitFor (() => File.Exists (shot) && EngineHost.RootObjects ().Any (go => go.name == "assets/cube.prefab(Clone)"));
 		Assert.Contains (EngineHost.RootObjects (), go => go.name == "assets/cube.prefab(Clone)");
 		Assert.True (File.Exists (shot));
 		Act ("tap DeleteScreenShotBtn");
-		Run (1);
+		WaitFor (() => !File.Exists (shot));
 		Assert.False (File.Exists (shot));
 	}
 

@@ -371,13 +371,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal static void Stop (Predicate<Coroutine> which)
-		{
-			foreach (Coroutine c in coroutines)
-				if (which (c))
-					c.done = true;
-		}
-
 		// Runs the routine to its next yield and notes what it waits for.
 		static void Resume (Coroutine c)
 		{

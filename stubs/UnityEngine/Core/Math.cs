@@ -43,19 +43,8 @@ namespace UnityEngine
 		public static Vector3 back => new Vector3 (0, 0, -1);
 
 		public float sqrMagnitude => x * x + y * y + z * z;
-		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
-		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-
-		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
-
-		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
-		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
@@ -121,7 +110,6 @@ namespace UnityEngine
 		public static Color black => new Color (0, 0, 0);
 		public static Color red => new Color (1, 0, 0);
 		public static Color grey => new Color (0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color (0, 0, 0, 0);
 
 		public static Color Lerp (Color x, Color y, float t)
 		{
@@ -178,12 +166,6 @@ namespace UnityEngine
 			m00 * p.x + m01 * p.y + m02 * p.z + m03,
 			m10 * p.x + m11 * p.y + m12 * p.z + m13,
 			m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
-		public Vector3 MultiplyPoint (Vector3 p)
-		{
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			return MultiplyPoint3x4 (p) / w;
-		}
 	}
 
 	public static class Mathf

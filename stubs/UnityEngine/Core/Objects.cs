@@ -253,8 +253,6 @@ namespace UnityEngine
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => EngineHost.AddTimer (this, methodName, time, repeatRate);
 		public void CancelInvoke () => EngineHost.timers.RemoveAll (t => t.owner == this);
 		public void CancelInvoke (string methodName) => EngineHost.timers.RemoveAll (t => t.owner == this && t.method == methodName);
-		public bool IsInvoking () => EngineHost.timers.Exists (t => t.owner == this);
-		public bool IsInvoking (string methodName) => EngineHost.timers.Exists (t => t.owner == this && t.method == methodName);
 
 		public Coroutine StartCoroutine (IEnumerator routine) => EngineHost.StartCoroutine (this, routine, null);
 		public Coroutine StartCoroutine (string methodName) => StartCoroutine (methodName, null);
@@ -265,10 +263,6 @@ namespace UnityEngine
 			return r is IEnumerator e ? EngineHost.StartCoroutine (this, e, methodName) : null;
 		}
 
-		public void StopCoroutine (Coroutine routine) => EngineHost.Stop (c => c == routine);
-		public void StopCoroutine (IEnumerator routine) => EngineHost.Stop (c => c.owner == this && c.routine == routine);
-		public void StopCoroutine (string methodName) => EngineHost.Stop (c => c.owner == this && c.method == methodName);
-		public void StopAllCoroutines () => EngineHost.Stop (c => c.owner == this);
 	}
 
 	public class YieldInstruction { }

@@ -24,12 +24,10 @@ namespace UnityEngine
 		static Vector3 Divide (Vector3 a, Vector3 b) => new Vector3 (b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
 		static Vector3 Wrap (Vector3 e) => new Vector3 (Mathf.Repeat (e.x, 360), Mathf.Repeat (e.y, 360), Mathf.Repeat (e.z, 360));
 
-		public Vector3 localEulerAngles { get { return Wrap (le); } set { le = value; } }
 		public Vector3 eulerAngles {
 			get { return parentValue == null ? Wrap (le) : Wrap (parentValue.eulerAngles + le); }
 			set { le = parentValue == null ? value : value - parentValue.eulerAngles; }
 		}
-		public Quaternion localRotation { get { return Quaternion.Euler (le); } set { le = value.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler (eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 
 		public void Rotate (Vector3 eulers) { le += eulers; }
@@ -84,7 +82,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetAsFirstSibling () => SetSiblingIndex (0);
 		public void SetAsLastSibling () => SetSiblingIndex (int.MaxValue);
 
 		// A child by name, or by path "child/grandchild"; inactive ones too.
@@ -106,7 +103,6 @@ namespace UnityEngine
 		public enum Axis { Horizontal, Vertical }
 
 		public Vector2 sizeDelta { get; set; } = new Vector2 (100, 100);
-		public Vector2 anchoredPosition { get { return lp; } set { lp = new Vector3 (value.x, value.y, lp.z); } }
 		public Vector2 pivot { get; set; } = new Vector2 (0.5f, 0.5f);
 		public Rect rect => new Rect (-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
 
@@ -130,9 +126,7 @@ namespace UnityEngine
 	// Screen pixels and world units are the same here: the points pass through.
 	public sealed class Camera : Behaviour
 	{
-		public static Camera main => Object.FindObjectOfType<Camera> ();
 		public Vector3 ScreenToWorldPoint (Vector3 position) => position;
-		public Vector3 WorldToScreenPoint (Vector3 position) => position;
 	}
 
 	public class Collider : Component

@@ -15,7 +15,6 @@ namespace UnityEngine
         float[] data = new float[0]; // interleaved samples
         int channelCount = 1, rate = 44100;
 
-        public int channels => channelCount;
         public int frequency => rate;
         public int samples => data.Length / channelCount;
         public float length => (float)samples / rate;

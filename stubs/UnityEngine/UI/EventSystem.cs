@@ -27,7 +27,6 @@ namespace UnityEngine.EventSystems
 		public PointerEventData (EventSystem eventSystem) : base (eventSystem) { }
 
 		public Vector2 position { get; set; }
-		public int pointerId { get; set; }
 	}
 
 	public struct RaycastResult

@@ -18,11 +18,7 @@ namespace UnityEngine.Events
 
 		internal List<Call> calls = new List<Call> ();
 
-		public void RemoveAllListeners () { calls.Clear (); }
-
 		internal void Add (Delegate d) { calls.Add (new Call { target = d.Target as Object, method = d.Method, action = d }); }
-
-		internal void Remove (Delegate d) { calls.RemoveAll (c => Bound (c).Equals (d)); }
 
 		internal static Delegate Bound (Call c)
 		{
@@ -37,8 +33,6 @@ namespace UnityEngine.Events
 	{
 		public void AddListener (UnityAction call) { Add (call); }
 
-		public void RemoveListener (UnityAction call) { Remove (call); }
-
 		public void Invoke ()
 		{
 			foreach (Call c in calls.ToArray ())
@@ -50,8 +44,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener (UnityAction<T0> call) { Add (call); }
-
-		public void RemoveListener (UnityAction<T0> call) { Remove (call); }
 
 		public void Invoke (T0 arg0)
 		{

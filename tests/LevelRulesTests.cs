@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The rules the level jobs rest on: GamePlayUI's resume, score and star saving; UIBarBluePrint's order and
+// long tiles; the play area's loops and wrong taps; the editor's split, merge, delete and saving.
+public class LevelRulesTests : LevelTest
+{
+	// Tile 1.00 lasts 1 s (1111 px, a long tile), tile 2.00 lasts 0.6 s (666 px).
+	const string LongFirst = "\"1.00\",\"2.00\",\"2.60\",\"3.00\",\"3.50\",\"4.00\",\"4.50\",\"5.00\",\"5.50\",\"6.00\"";
+
+	const string Five = "\"1.00\",\"1.50\",\"2.00\",\"2.50\",\"3.00\"";
+
+	static List<string> Times => SoundsPage.currentPlayingSongUI.myData.allTimes;
+
+	// The menu's editor toggle on, the first song opened with this layout in the data folder (or none).
+	void OpenEditor (string times)
+	{
+		if (times != null) {
+			Directory.CreateDirectory (data);
+			File.WriteAllText (Path.Combine (data, "tune1.json"), "{\"songID\":\"tune1\",\"allTimes\":[" + times + "]}");
+		}
+		Act ("tap EditorToggle");
+		OpenLevel ();
+	}
+
+	// A tap on the seek slider, then time for the tiles to follow.
+	void SeekTo (float seconds)
+	{
+		Act (FormattableString.Invariant ($"tap {60 + 600 * seconds / Song.clip.length} 1180"));
+		Run (2);
+	}
+
+	static UIBarBluePrint Tile (string time)
+	{
+		return GameObject.Find (time).GetComponent<UIBarBluePrint> ();
+	}
+
+	// Each paid resume doubles the next one's cost: 5, then 10, then 20 gems.
+	[Fact]
+	public void ResumeCostDoublesEachTime ()
+	{
+		PlayerPrefs.SetInt ("Totaldiamonds", 40);
+		OpenLevel ();
+		Act ("tap StartTile");
+		var costs = new List<string> ();
+		var left = new List<int> ();
+		for (int i = 0; i < 3; i++) {
+			Miss ();
+			costs.Add (Text ("ResumeCostText"));
+			Act ("tap ResumeGemsBtn");
+			left.Add (PlayerPrefs.GetInt ("Totaldiamonds"));
+			TapNext ();
+		}
+		Assert.Equal (new[] { "5", "10", "20" }, costs);
+		Assert.Equal (new[] { 35, 25, 5 }, left);
+	}
+
+	// Too few gems: the shop opens and the countdown holds until the shop closes.
+	[Fact]
+	public void TooFewGemsOpenTheShopAndFreezeTheCountdown ()
+	{
+		PlayerPrefs.SetInt ("Totaldiamonds", 3);
+		OpenLevel ();
+		Act ("tap StartTile");
+		Miss ();
+		Act ("tap ResumeGemsBtn");
+		Assert.True (Shown ("DiamondShop"));
+		Run (7);
+		Assert.Equal ("0", Text ("TimerText"));
+		Act ("tap ShopCloseBtn");
+		Run (6);
+		Assert.True (Shown ("LevelFailPage"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("Totaldiamonds"));
+	}
+
+	// Below the best the popup shows the gap; otherwise the new best, which is saved.
+	[Theory]
+	[InlineData (10, "ONLY 8\n MORE TO REACH HIGHSCORE.", 10)]
+	[InlineData (1, "YOUR HIGH SCORE IS 2", 2)]
+	public void PreFailShowsTheGapToTheBest (int best, string text, int saved)
+	{
+		PlayerPrefs.SetInt ("tune1_h", best);
+		OpenLevel ();
+		Act ("tap StartTile");
+		TapNext ();
+		TapNext ();
+		Miss ();
+		Assert.Equal (text, Text ("NeedForHighScore"));
+		Assert.Equal (saved, PlayerPrefs.GetInt ("tune1_h"));
+	}
+
+	// The first loop ends 8 s before the song's end: a star (never lowering a better count), the next
+	// pitch, the first tiles laid again and the song back at 0, waiting for the start tile.
+	[Fact]
+	public void ALoopEndRaisesThePitchAndKeepsABetterStarCount ()
+	{
+		PlayerPrefs.SetInt ("tune1_s", 2);
+		OpenLevel ();
+		Act ("tap StartTile");
+		for (int i = 0; i < 6; i++)
+			TapNext ();
+		Run (9);
+		Assert.Equal (2, PlayerPrefs.GetInt ("tune1_s"));
+		Assert.Equal (1.15f, Song.pitch);
+		Assert.Equal (0, Song.time);
+		Assert.False (Song.isPlaying);
+		Assert.Equal (0, NextTile ().thisIndex);
+	}
+
+	// Completing a level below the unlocked count unlocks nothing more.
+	[Fact]
+	public void CompletingAnEarlierLevelUnlocksNothing ()
+	{
+		OpenLevel ();
+		PlayerPrefs.SetInt ("Totallevelsunlocked", 3);
+		for (int loop = 0; loop < 3; loop++) {
+			Act ("tap StartTile");
+			for (int i = 0; i < 6; i++)
+				TapNext ();
+			Run (9);
+		}
+		Assert.True (Shown ("LevelCompletePage"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+	}
+
+	// A tile counts only after the one before it: the third tapped before the second is ignored.
+	// (The second tile itself is exempt: the "first tile" check tests index 1, but indices start at 0.)
+	[Fact]
+	public void TapsCountOnlyInOrder ()
+	{
+		OpenLevel ();
+		Act ("tap StartTile");
+		TapNext ();
+		UIBarBluePrint second = NextTile (), third = Tile ("2.00");
+		RunUntil (() => second.transform.position.y < 300);
+		Tap ("tap", third.transform.position);
+		Assert.Equal ("1", Text ("InGameCounter"));
+		Tap ("tap", second.transform.position);
+		Tap ("tap", third.transform.position);
+		Assert.Equal ("3", Text ("InGameCounter"));
+	}
+
+	// A tile of 700 px or more (here 1111) becomes a draggable long tile; 666 px stays plain.
+	[Fact]
+	public void OnlyTilesOf700PxOrMoreAreLong ()
+	{
+		OpenLevel (LongFirst);
+		Assert.True (Tile ("1.00").IsDragable);
+		Assert.Equal ("LongTile", Tile ("1.00").myImg.sprite.name);
+		Assert.False (Tile ("2.00").IsDragable);
+	}
+
+	// Held until 85% of its overlay fills, a long tile gives ceil(1111/400) = 3 bonus points; a short hold none.
+	[Theory]
+	[InlineData (0.9f, "3")]
+	[InlineData (0.3f, "0")]
+	public void HoldingALongTileGivesABonusOnlyWhenNearlyFull (float hold, string count)
+	{
+		OpenLevel (LongFirst);
+		Act ("tap StartTile");
+		UIBarBluePrint tile = NextTile ();
+		RunUntil (() => tile.transform.position.y < 650);
+		Tap ("down", tile.transform.position - new Vector3 (0, 500));
+		Run (hold);
+		Act ("up");
+		Assert.Equal (count, Text ("InGameCounter"));
+	}
+
+	// A tap on an empty lane shocks: it counts once and brings the retry popup.
+	[Fact]
+	public void AWrongLaneTapShocks ()
+	{
+		OpenLevel ();
+		Act ("tap StartTile");
+		Act ("tap 61 500");
+		Run (1.2f);
+		Assert.True (Shown ("PreFailPopup"));
+		Assert.Equal ("1", Text ("InGameCounter"));
+	}
+
+	// A tap on the band under the lanes taps the next tile.
+	[Fact]
+	public void TheBandUnderTheLanesTapsTheNextTile ()
+	{
+		OpenLevel ();
+		Act ("tap StartTile");
+		TapNext ();
+		UIBarBluePrint next = NextTile ();
+		float x = new[] { 61f, 261f, 461.4f, 661f }.First (l => Math.Abs (l - next.transform.position.x) > 1 && l != 461.4f);
+		Act (FormattableString.Invariant ($"tap {x} 50"));
+		Assert.True (next.igotClick);
+		Assert.Equal ("2", Text ("InGameCounter"));
+	}
+
+	// Editor, Ctrl+tap: the tile is split at half its length; the save button shows.
+	[Fact]
+	public void EditorSplitsATileInHalf ()
+	{
+		OpenEditor (Five);
+		SeekTo (1);
+		Act ("key LeftControl down");
+		Tap ("tap", Tile ("1.00").transform.position);
+		Act ("key LeftControl up");
+		Assert.Equal (new[] { "1.00", "1.25", "1.50", "2.00", "2.50", "3.00" }, Times);
+		Assert.NotNull (GameObject.Find ("1.25"));
+		Assert.True (Shown ("SaveButton"));
+	}
+
+	// Editor, Shift+taps then Z: the earliest selected tile stretches to the next unselected one; the rest go.
+	[Fact]
+	public void EditorMergesSelectedTiles ()
+	{
+		OpenEditor (Five);
+		SeekTo (1);
+		Act ("key LeftShift down");
+		Tap ("tap", Tile ("1.00").transform.position);
+		Tap ("tap", Tile ("1.50").transform.position);
+		Act ("key Z");
+		Act ("key LeftShift up");
+		Assert.Equal (new[] { "1.00", "2.00", "2.50", "3.00" }, Times);
+		Assert.False (Shown ("1.50"));
+		Assert.True (Tile ("1.00").IsDragable);
+	}
+
+	// Editor, X+tap deletes a tile; the save button writes the layout to the data folder.
+	[Fact]
+	public void EditorDeletesATileAndSavesTheLayout ()
+	{
+		OpenEditor (Five);
+		SeekTo (1);
+		Act ("key X down");
+		Tap ("tap", Tile ("1.50").transform.position);
+		Act ("key X up");
+		Act ("tap SaveButton");
+		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
+		Assert.DoesNotContain ("\"1.50\"", saved);
+		Assert.Contains ("\"2.00\"", saved);
+		Assert.False (Shown ("SaveButton"));
+	}
+
+	// Editor, Space stops the song (pitch 0) and plays it again; the down arrow nudges it on meanwhile.
+	[Fact]
+	public void EditorSpacePausesAndResumesAndArrowsNudge ()
+	{
+		OpenEditor (Five);
+		Act ("key Space");
+		Assert.Equal (0, Song.pitch);
+		Act ("key DownArrow down");
+		Run (1 / 3f);
+		Act ("key DownArrow up");
+		Assert.InRange (Song.time, 0.08f, 0.16f);
+		Act ("key Space");
+		Assert.Equal (1, Song.pitch);
+		Assert.True (Song.isPlaying);
+	}
+
+	// Editor without level data: the song plays, spectrum peaks become tiles, the layout is saved when it ends.
+	[Fact]
+	public void EditorTurnsPeaksIntoTilesAndSavesThemAtTheEnd ()
+	{
+		OpenEditor (null);
+		Run (16);
+		Console.WriteLine ("DBG " + File.ReadAllText (Path.Combine (data, "tune1.json")));
+		PellatoSongData saved = JsonUtility.FromJson<PellatoSongData> (File.ReadAllText (Path.Combine (data, "tune1.json")));
+		Assert.True (saved.allTimes.Count > 5);
+		Assert.Equal (Times, saved.allTimes);
+	}
+}
