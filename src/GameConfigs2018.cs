@@ -78,6 +78,8 @@ public class GameConfigs2018 : CallBAcksVideoInapps
 		Zenritro_AdmobManager.LoadFullScreenAd ();
 		Zenritro_UnityAdsManager.loadUnityads ();
 		Zenritro_Utils2018.StartLocalNotifications ();
+		Zenritro_Utils2018.StartBelowWithTread ();
+		Zenritro_Utils2018.isInternetConnected (this, string.Empty, (bool online) => Zenritro_Utils2018.isInternetReachonMainThread = online);
 		StartCoroutine (loadConfig ());
 	}
 
