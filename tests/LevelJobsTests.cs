@@ -1,25 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Playing the first song's level as the host does: open it from the menu, tap tiles in order.
-public abstract class LevelTest : GameTest
+// Driving the Player as the host does; playing the first song's level: open it from the menu, tap tiles in order.
+public abstract class PlayerTest : GameTest
 {
 	protected static AudioSource Song => ZenritroGameAudioSource.mee.mySource;
 
-	// Taps the first song row on the songs page; its level opens (with the given tile times, if any).
+	// Taps the first song row on the songs page once its download (version 2 on the server) is over;
+	// its level opens (with the given tile times, if any).
 	protected void OpenLevel (string times = null)
 	{
-		Run (1);
+		WaitFor (() => PlayerPrefs.GetString ("tune1sv") == "2");
 		Act ("tap SongsBtn");
-		Run (2);
+		Run (1);
 		if (times != null)
 			PlayerPrefs.SetString ("tune1_json", "{\"songID\":\"tune1\",\"allTimes\":[" + times + "]}");
 		Act ("tap songOriginalui(Clone)");
+		WaitFor (() => RenlatiaCanvasPlayArea.mee != null);
 		Run (0.5f);
 	}
 
@@ -29,12 +33,36 @@ public abstract class LevelTest : GameTest
 		return UnityEngine.Object.FindObjectsOfType<UIBarBluePrint> ().Where (t => !t.igotClick && t.gameObject.activeInHierarchy).OrderBy (t => t.thisIndex).First ();
 	}
 
-	// Taps the next tile once it nears the hit line (or at once while the song is paused).
+	// A point on the tile, in the middle just above its bottom edge.
+	protected static Vector3 Spot (UIBarBluePrint t)
+	{
+		Rect r = ((RectTransform)t.transform).rect;
+		return t.transform.position + new Vector3 (r.x + r.width / 2, r.y + 30);
+	}
+
+	// Taps the next tile once its bottom nears the hit line (or at once while the song is paused); a long tile
+	// is held until its overlay is nearly full.
 	protected void TapNext ()
 	{
 		UIBarBluePrint t = NextTile ();
-		RunUntil (() => t.transform.position.y < 300 || !Song.isPlaying);
-		Tap ("tap", t.transform.position);
+		RunUntil (() => Spot (t).y < 330 || !Song.isPlaying);
+		if (!t.IsDragable) {
+			Tap ("tap", Spot (t));
+			return;
+		}
+		Tap ("down", Spot (t));
+		RunUntil (() => t.Overlapimage.fillAmount >= 0.9f || !t.IsDragnow);
+		Act ("up");
+	}
+
+	// Starts a loop, plays its five tiles (those before it ends, 8 s before the song's end; the fourth
+	// is long) and waits it out.
+	protected void PlayLoop ()
+	{
+		Act ("tap StartTile");
+		for (int i = 0; i < 5; i++)
+			TapNext ();
+		Run (9);
 	}
 
 	// Lets the next tile pass the line, then waits for the retry popup.
@@ -62,6 +90,14 @@ public abstract class LevelTest : GameTest
 			Run (1 / 30f);
 	}
 
+	// Steps the loop until done, waiting in real time for the replacement server (20 s at most).
+	protected void WaitFor (Func<bool> done)
+	{
+		for (var clock = Stopwatch.StartNew (); !done () && clock.Elapsed.TotalSeconds < 20; Thread.Sleep (10))
+			Run (1 / 30f);
+		Assert.True (done (), "timed out");
+	}
+
 	protected static string Text (string name)
 	{
 		return Find<Text> (name).text;
@@ -73,25 +109,23 @@ public abstract class LevelTest : GameTest
 	}
 }
 
-public class LevelJobsTests : LevelTest
+public class LevelJobsTests : PlayerTest
 {
-	// Job 18: three loops at rising pitch, each a star; the complete page, the next level unlocked, back to the songs.
+	// Job 18: three loops at rising pitch, each a star; four taps and a held long tile's 3 bonus points
+	// a loop; the complete page, the next level unlocked, back to the songs.
 	[Fact]
 	public void PlayingAllThreeLoopsCompletesTheLevel ()
 	{
 		OpenLevel ();
 		var pitches = new List<float> ();
 		for (int loop = 0; loop < 3; loop++) {
-			Act ("tap StartTile");
 			pitches.Add (Song.pitch);
-			for (int i = 0; i < 6; i++)
-				TapNext ();
-			Run (9);
+			PlayLoop ();
 		}
 		Assert.Equal (new[] { 0.95f, 1.15f, 1.35f }, pitches);
 		Assert.Equal (3, PlayerPrefs.GetInt ("tune1_s"));
-		Assert.Equal ("18", Text ("LcScore"));
-		Assert.Equal ("18", Text ("LcBest"));
+		Assert.Equal ("21", Text ("LcScore"));
+		Assert.Equal ("21", Text ("LcBest"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Totallevelsunlocked"));
 		Act ("tap LcMenuBtn");
 		Run (1.5f);

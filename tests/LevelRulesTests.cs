@@ -8,27 +8,23 @@ using Xunit;
 
 // The rules the level jobs rest on: GamePlayUI's resume, score and star saving; UIBarBluePrint's order and
 // long tiles; the play area's loops and wrong taps; the editor's split, merge, delete and saving.
-public class LevelRulesTests : LevelTest
+public class LevelRulesTests : PlayerTest
 {
 	// Tile 1.00 lasts 1 s (1111 px, a long tile), tile 2.00 lasts 0.6 s (666 px).
 	const string LongFirst = "\"1.00\",\"2.00\",\"2.60\",\"3.00\",\"3.50\",\"4.00\",\"4.50\",\"5.00\",\"5.50\",\"6.00\"";
 
-	const string Five = "\"1.00\",\"1.50\",\"2.00\",\"2.50\",\"3.00\"";
-
 	static List<string> Times => SoundsPage.currentPlayingSongUI.myData.allTimes;
 
-	// The menu's editor toggle on, the first song opened with this layout in the data folder (or none).
-	void OpenEditor (string times)
+	// The menu's editor toggle on, the first song opened with five tiles, 1.00 to 3.00, in the data folder.
+	void OpenEditor ()
 	{
-		if (times != null) {
-			Directory.CreateDirectory (data);
-			File.WriteAllText (Path.Combine (data, "tune1.json"), "{\"songID\":\"tune1\",\"allTimes\":[" + times + "]}");
-		}
+		Directory.CreateDirectory (data);
+		File.WriteAllText (Path.Combine (data, "tune1.json"), "{\"songID\":\"tune1\",\"allTimes\":[\"1.00\",\"1.50\",\"2.00\",\"2.50\",\"3.00\"]}");
 		Act ("tap EditorToggle");
 		OpenLevel ();
 	}
 
-	// A tap on the seek slider, then time for the tiles to follow.
+	// A tap on the seek slider (x 60 to 660 for the clip's length), then time for the tiles to follow.
 	void SeekTo (float seconds)
 	{
 		Act (FormattableString.Invariant ($"tap {60 + 600 * seconds / Song.clip.length} 1180"));
@@ -101,10 +97,7 @@ public class LevelRulesTests : LevelTest
 	{
 		PlayerPrefs.SetInt ("tune1_s", 2);
 		OpenLevel ();
-		Act ("tap StartTile");
-		for (int i = 0; i < 6; i++)
-			TapNext ();
-		Run (9);
+		PlayLoop ();
 		Assert.Equal (2, PlayerPrefs.GetInt ("tune1_s"));
 		Assert.Equal (1.15f, Song.pitch);
 		Assert.Equal (0, Song.time);
@@ -118,12 +111,8 @@ public class LevelRulesTests : LevelTest
 	{
 		OpenLevel ();
 		PlayerPrefs.SetInt ("Totallevelsunlocked", 3);
-		for (int loop = 0; loop < 3; loop++) {
-			Act ("tap StartTile");
-			for (int i = 0; i < 6; i++)
-				TapNext ();
-			Run (9);
-		}
+		for (int loop = 0; loop < 3; loop++)
+			PlayLoop ();
 		Assert.True (Shown ("LevelCompletePage"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Totallevelsunlocked"));
 	}
@@ -137,11 +126,11 @@ public class LevelRulesTests : LevelTest
 		Act ("tap StartTile");
 		TapNext ();
 		UIBarBluePrint second = NextTile (), third = Tile ("2.00");
-		RunUntil (() => second.transform.position.y < 300);
-		Tap ("tap", third.transform.position);
+		RunUntil (() => Spot (second).y < 330);
+		Tap ("tap", Spot (third));
 		Assert.Equal ("1", Text ("InGameCounter"));
-		Tap ("tap", second.transform.position);
-		Tap ("tap", third.transform.position);
+		Tap ("tap", Spot (second));
+		Tap ("tap", Spot (third));
 		Assert.Equal ("3", Text ("InGameCounter"));
 	}
 
@@ -155,17 +144,20 @@ public class LevelRulesTests : LevelTest
 		Assert.False (Tile ("2.00").IsDragable);
 	}
 
-	// Held until 85% of its overlay fills, a long tile gives ceil(1111/400) = 3 bonus points; a short hold none.
+	// Held until 85% of its overlay fills, the long tile (1111 px) gives ceil(1111/400) = 3 bonus points;
+	// a short hold none. It counts no point of its own.
 	[Theory]
-	[InlineData (0.9f, "3")]
-	[InlineData (0.3f, "0")]
+	[InlineData (1f, "6")]
+	[InlineData (0.3f, "3")]
 	public void HoldingALongTileGivesABonusOnlyWhenNearlyFull (float hold, string count)
 	{
-		OpenLevel (LongFirst);
+		OpenLevel ();
 		Act ("tap StartTile");
+		for (int i = 0; i < 3; i++)
+			TapNext ();
 		UIBarBluePrint tile = NextTile ();
-		RunUntil (() => tile.transform.position.y < 650);
-		Tap ("down", tile.transform.position - new Vector3 (0, 500));
+		RunUntil (() => Spot (tile).y < 330);
+		Tap ("down", Spot (tile));
 		Run (hold);
 		Act ("up");
 		Assert.Equal (count, Text ("InGameCounter"));
@@ -191,7 +183,7 @@ public class LevelRulesTests : LevelTest
 		Act ("tap StartTile");
 		TapNext ();
 		UIBarBluePrint next = NextTile ();
-		float x = new[] { 61f, 261f, 461.4f, 661f }.First (l => Math.Abs (l - next.transform.position.x) > 1 && l != 461.4f);
+		float x = new[] { 61f, 261f, 661f }.First (l => Math.Abs (l - Spot (next).x) > 1);
 		Act (FormattableString.Invariant ($"tap {x} 50"));
 		Assert.True (next.igotClick);
 		Assert.Equal ("2", Text ("InGameCounter"));
@@ -201,10 +193,10 @@ public class LevelRulesTests : LevelTest
 	[Fact]
 	public void EditorSplitsATileInHalf ()
 	{
-		OpenEditor (Five);
+		OpenEditor ();
 		SeekTo (1);
 		Act ("key LeftControl down");
-		Tap ("tap", Tile ("1.00").transform.position);
+		Tap ("tap", Spot (Tile ("1.00")));
 		Act ("key LeftControl up");
 		Assert.Equal (new[] { "1.00", "1.25", "1.50", "2.00", "2.50", "3.00" }, Times);
 		Assert.NotNull (GameObject.Find ("1.25"));
@@ -215,11 +207,11 @@ public class LevelRulesTests : LevelTest
 	[Fact]
 	public void EditorMergesSelectedTiles ()
 	{
-		OpenEditor (Five);
+		OpenEditor ();
 		SeekTo (1);
 		Act ("key LeftShift down");
-		Tap ("tap", Tile ("1.00").transform.position);
-		Tap ("tap", Tile ("1.50").transform.position);
+		Tap ("tap", Spot (Tile ("1.00")));
+		Tap ("tap", Spot (Tile ("1.50")));
 		Act ("key Z");
 		Act ("key LeftShift up");
 		Assert.Equal (new[] { "1.00", "2.00", "2.50", "3.00" }, Times);
@@ -231,10 +223,10 @@ public class LevelRulesTests : LevelTest
 	[Fact]
 	public void EditorDeletesATileAndSavesTheLayout ()
 	{
-		OpenEditor (Five);
+		OpenEditor ();
 		SeekTo (1);
 		Act ("key X down");
-		Tap ("tap", Tile ("1.50").transform.position);
+		Tap ("tap", Spot (Tile ("1.50")));
 		Act ("key X up");
 		Act ("tap SaveButton");
 		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
@@ -247,7 +239,7 @@ public class LevelRulesTests : LevelTest
 	[Fact]
 	public void EditorSpacePausesAndResumesAndArrowsNudge ()
 	{
-		OpenEditor (Five);
+		OpenEditor ();
 		Act ("key Space");
 		Assert.Equal (0, Song.pitch);
 		Act ("key DownArrow down");
@@ -257,17 +249,5 @@ public class LevelRulesTests : LevelTest
 		Act ("key Space");
 		Assert.Equal (1, Song.pitch);
 		Assert.True (Song.isPlaying);
-	}
-
-	// Editor without level data: the song plays, spectrum peaks become tiles, the layout is saved when it ends.
-	[Fact]
-	public void EditorTurnsPeaksIntoTilesAndSavesThemAtTheEnd ()
-	{
-		OpenEditor (null);
-		Run (16);
-		Console.WriteLine ("DBG " + File.ReadAllText (Path.Combine (data, "tune1.json")));
-		PellatoSongData saved = JsonUtility.FromJson<PellatoSongData> (File.ReadAllText (Path.Combine (data, "tune1.json")));
-		Assert.True (saved.allTimes.Count > 5);
-		Assert.Equal (Times, saved.allTimes);
 	}
 }

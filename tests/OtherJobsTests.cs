@@ -6,37 +6,12 @@ using UnityEngine.UI;
 using Xunit;
 
 // Jobs 21-27: the example's third scene, "Others", loaded from the menu.
-public class OtherJobsTests : GameTest
+public class OtherJobsTests : PlayerTest
 {
 	void Load ()
 	{
 		Do ("load Others");
 		Run (0.5f);
-	}
-
-	void Act (string command)
-	{
-		Do (command);
-		Run (1 / 30f);
-	}
-
-	void Press (string command, Vector3 p)
-	{
-		Act (FormattableString.Invariant ($"{command} {p.x} {p.y}"));
-	}
-
-	static bool Shown (string name)
-	{
-		return GameObject.Find (name) != null;
-	}
-
-	// Runs the loop until done, waiting for replies the replacement server sends in real time.
-	void WaitFor (Func<bool> done)
-	{
-		for (int i = 0; i < 1000 && !done (); i++) {
-			Run (0.1f);
-			System.Threading.Thread.Sleep (20);
-		}
 	}
 
 	// What the game printed while the action ran.
@@ -61,7 +36,7 @@ public class OtherJobsTests : GameTest
 		Transform stack = GameObject.Find ("BonusTileStack").transform;
 		float start = stack.position.y;
 		GameObject tile = stack.GetChild (0).gameObject;
-		Press ("down", tile.transform.position);
+		Tap ("down", tile.transform.position);
 		Run (0.5f);
 		Act ("up");
 		Assert.Equal (20, stack.childCount);
@@ -133,12 +108,10 @@ public class OtherJobsTests : GameTest
 		string shot = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "www/renlatia/saveimage/uploads", SystemInfo.deviceUniqueIdentifier + ".png");
 		File.Delete (shot);
 		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed (Load));
-		WaitFor (() => File.Exists (shot) && EngineHost.RootObjects ().Any (go => go.name == "assets/cube.prefab(Clone)"));
-		Assert.Contains (EngineHost.RootObjects (), go => go.name == "assets/cube.prefab(Clone)");
-		Assert.True (File.Exists (shot));
+		WaitFor (() => EngineHost.RootObjects ().Any (go => go.name == "assets/cube.prefab(Clone)"));
+		WaitFor (() => File.Exists (shot));
 		Act ("tap DeleteScreenShotBtn");
 		WaitFor (() => !File.Exists (shot));
-		Assert.False (File.Exists (shot));
 	}
 
 	// Job 27: touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
@@ -153,9 +126,9 @@ public class OtherJobsTests : GameTest
 		Run (0.3f);
 		Assert.False (Shown ("Particle"));
 		Run (0.9f);
-		Assert.Equal ("Loading...", GameObject.Find ("LoadRotaterText").GetComponent<Text> ().text);
+		Assert.Equal ("Loading...", Text ("LoadRotaterText"));
 		Run (0.5f);
-		Assert.Equal ("Loading.", GameObject.Find ("LoadRotaterText").GetComponent<Text> ().text);
+		Assert.Equal ("Loading.", Text ("LoadRotaterText"));
 		Assert.True (Shown ("LevelFailBlackBg"));
 		Run (8.5f);
 		Assert.False (Shown ("LevelFailBlackBg"));

@@ -469,6 +469,7 @@ namespace UnityEngine
 			gt.ls = st.ls;
 			gt.le = st.le;
 			((RectTransform)gt).sizeDelta = ((RectTransform)st).sizeDelta;
+			((RectTransform)gt).pivot = ((RectTransform)st).pivot;
 			if (parent != null) {
 				roots.Remove (g);
 				gt.parentValue = parent;
