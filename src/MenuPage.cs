@@ -202,7 +202,7 @@ public class MenuPage : MonoBehaviour {
         iTween.MoveTo(Gemsbtn.gameObject, iTween.Hash("y", 1000, "time", 1, "islocal", true));
         // Songcount is static, so it counts visits across scene loads. From the fourth visit on,
         // every visit shows the unlock-all popup while fewer levels are unlocked than songs exist.
-
+        Songcount++;
         if (Songcount >= 4)
         {
             if (SoundsPage.mee)
