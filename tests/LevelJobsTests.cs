@@ -17,13 +17,13 @@ public abstract class PlayerTest : GameTest
 	// its level opens (with the given tile times, if any).
 	protected void OpenLevel (string times = null)
 	{
-		WaitFor (() => PlayerPrefs.GetString ("tune1sv") == "2");
-		Act ("tap SongsBtn");
+		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
+		Do ("tap SongsBtn");
 		Run (1);
 		if (times != null)
 			PlayerPrefs.SetString ("tune1_json", "{\"songID\":\"tune1\",\"allTimes\":[" + times + "]}");
-		Act ("tap songOriginalui(Clone)");
-		WaitFor (() => RenlatiaCanvasPlayArea.mee != null);
+		Do ("tap songOriginalui(Clone)");
+		Until (() => RenlatiaCanvasPlayArea.mee != null);
 		Run (0.5f);
 	}
 
@@ -52,14 +52,14 @@ public abstract class PlayerTest : GameTest
 		}
 		Tap ("down", Spot (t));
 		RunUntil (() => t.Overlapimage.fillAmount >= 0.9f || !t.IsDragnow);
-		Act ("up");
+		Do ("up");
 	}
 
 	// Starts a loop, plays its five tiles (those before it ends, 8 s before the song's end; the fourth
 	// is long) and waits it out.
 	protected void PlayLoop ()
 	{
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		for (int i = 0; i < 5; i++)
 			TapNext ();
 		Run (9);
@@ -72,40 +72,15 @@ public abstract class PlayerTest : GameTest
 		Run (1.2f);
 	}
 
-	// A host command, plus the frame that releases a tap or key (a click lands on release).
-	protected void Act (string command)
-	{
-		Do (command);
-		Run (1 / 30f);
-	}
-
 	protected void Tap (string command, Vector3 p)
 	{
-		Act (FormattableString.Invariant ($"{command} {p.x} {Mathf.Clamp (p.y, 10, 1270)}"));
+		Do (FormattableString.Invariant ($"{command} {p.x} {Mathf.Clamp (p.y, 10, 1270)}"));
 	}
 
 	protected void RunUntil (Func<bool> done, float seconds = 15)
 	{
 		for (float t = 0; t < seconds && !done (); t += 1 / 30f)
 			Run (1 / 30f);
-	}
-
-	// Steps the loop until done, waiting in real time for the replacement server (20 s at most).
-	protected void WaitFor (Func<bool> done)
-	{
-		for (var clock = Stopwatch.StartNew (); !done () && clock.Elapsed.TotalSeconds < 20; Thread.Sleep (10))
-			Run (1 / 30f);
-		Assert.True (done (), "timed out");
-	}
-
-	protected static string Text (string name)
-	{
-		return Find<Text> (name).text;
-	}
-
-	protected static bool Shown (string name)
-	{
-		return GameObject.Find (name) != null;
 	}
 }
 
@@ -127,7 +102,7 @@ public class LevelJobsTests : PlayerTest
 		Assert.Equal ("21", Text ("LcScore"));
 		Assert.Equal ("21", Text ("LcBest"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Totallevelsunlocked"));
-		Act ("tap LcMenuBtn");
+		Do ("tap LcMenuBtn");
 		Run (1.5f);
 		Assert.Equal ("MenuPage", SceneManager.GetActiveScene ().name);
 		Assert.True (Shown ("SoundsPage"));
@@ -138,7 +113,7 @@ public class LevelJobsTests : PlayerTest
 	public void AMissedTileLeadsToTheFailPage ()
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		TapNext ();
 		TapNext ();
 		Miss ();
@@ -155,18 +130,18 @@ public class LevelJobsTests : PlayerTest
 	public void GemsResumeAndEscapePauses ()
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		Miss ();
-		Act ("tap ResumeGemsBtn");
+		Do ("tap ResumeGemsBtn");
 		Assert.Equal (15, PlayerPrefs.GetInt ("Totaldiamonds"));
 		Assert.False (Shown ("PreFailPopup"));
 		TapNext ();
 		Assert.True (Song.isPlaying);
 		Assert.Equal ("1", Text ("InGameCounter"));
-		Act ("key Escape");
+		Do ("key Escape");
 		Assert.True (Shown ("PausePopup"));
 		Assert.False (Song.isPlaying);
-		Act ("tap PauseResumeBtn");
+		Do ("tap PauseResumeBtn");
 		Assert.True (Song.isPlaying);
 	}
 }

@@ -20,14 +20,14 @@ public class LevelRulesTests : PlayerTest
 	{
 		Directory.CreateDirectory (data);
 		File.WriteAllText (Path.Combine (data, "tune1.json"), "{\"songID\":\"tune1\",\"allTimes\":[\"1.00\",\"1.50\",\"2.00\",\"2.50\",\"3.00\"]}");
-		Act ("tap EditorToggle");
+		Do ("tap EditorToggle");
 		OpenLevel ();
 	}
 
 	// A tap on the seek slider (x 60 to 660 for the clip's length), then time for the tiles to follow.
 	void SeekTo (float seconds)
 	{
-		Act (FormattableString.Invariant ($"tap {60 + 600 * seconds / Song.clip.length} 1180"));
+		Do (FormattableString.Invariant ($"tap {60 + 600 * seconds / Song.clip.length} 1180"));
 		Run (2);
 	}
 
@@ -42,13 +42,13 @@ public class LevelRulesTests : PlayerTest
 	{
 		PlayerPrefs.SetInt ("Totaldiamonds", 40);
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		var costs = new List<string> ();
 		var left = new List<int> ();
 		for (int i = 0; i < 3; i++) {
 			Miss ();
 			costs.Add (Text ("ResumeCostText"));
-			Act ("tap ResumeGemsBtn");
+			Do ("tap ResumeGemsBtn");
 			left.Add (PlayerPrefs.GetInt ("Totaldiamonds"));
 			TapNext ();
 		}
@@ -62,13 +62,13 @@ public class LevelRulesTests : PlayerTest
 	{
 		PlayerPrefs.SetInt ("Totaldiamonds", 3);
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		Miss ();
-		Act ("tap ResumeGemsBtn");
+		Do ("tap ResumeGemsBtn");
 		Assert.True (Shown ("DiamondShop"));
 		Run (7);
 		Assert.Equal ("0", Text ("TimerText"));
-		Act ("tap ShopCloseBtn");
+		Do ("tap ShopCloseBtn");
 		Run (6);
 		Assert.True (Shown ("LevelFailPage"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Totaldiamonds"));
@@ -82,7 +82,7 @@ public class LevelRulesTests : PlayerTest
 	{
 		PlayerPrefs.SetInt ("tune1_h", best);
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		TapNext ();
 		TapNext ();
 		Miss ();
@@ -123,7 +123,7 @@ public class LevelRulesTests : PlayerTest
 	public void TapsCountOnlyInOrder ()
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		TapNext ();
 		UIBarBluePrint second = NextTile (), third = Tile ("2.00");
 		RunUntil (() => Spot (second).y < 330);
@@ -152,14 +152,14 @@ public class LevelRulesTests : PlayerTest
 	public void HoldingALongTileGivesABonusOnlyWhenNearlyFull (float hold, string count)
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		for (int i = 0; i < 3; i++)
 			TapNext ();
 		UIBarBluePrint tile = NextTile ();
 		RunUntil (() => Spot (tile).y < 330);
 		Tap ("down", Spot (tile));
 		Run (hold);
-		Act ("up");
+		Do ("up");
 		Assert.Equal (count, Text ("InGameCounter"));
 	}
 
@@ -168,8 +168,8 @@ public class LevelRulesTests : PlayerTest
 	public void AWrongLaneTapShocks ()
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
-		Act ("tap 61 500");
+		Do ("tap StartTile");
+		Do ("tap 61 500");
 		Run (1.2f);
 		Assert.True (Shown ("PreFailPopup"));
 		Assert.Equal ("1", Text ("InGameCounter"));
@@ -180,11 +180,11 @@ public class LevelRulesTests : PlayerTest
 	public void TheBandUnderTheLanesTapsTheNextTile ()
 	{
 		OpenLevel ();
-		Act ("tap StartTile");
+		Do ("tap StartTile");
 		TapNext ();
 		UIBarBluePrint next = NextTile ();
 		float x = new[] { 61f, 261f, 661f }.First (l => Math.Abs (l - Spot (next).x) > 1);
-		Act (FormattableString.Invariant ($"tap {x} 50"));
+		Do (FormattableString.Invariant ($"tap {x} 50"));
 		Assert.True (next.igotClick);
 		Assert.Equal ("2", Text ("InGameCounter"));
 	}
@@ -195,9 +195,9 @@ public class LevelRulesTests : PlayerTest
 	{
 		OpenEditor ();
 		SeekTo (1);
-		Act ("key LeftControl down");
+		Do ("key LeftControl down");
 		Tap ("tap", Spot (Tile ("1.00")));
-		Act ("key LeftControl up");
+		Do ("key LeftControl up");
 		Assert.Equal (new[] { "1.00", "1.25", "1.50", "2.00", "2.50", "3.00" }, Times);
 		Assert.NotNull (GameObject.Find ("1.25"));
 		Assert.True (Shown ("SaveButton"));
@@ -209,11 +209,11 @@ public class LevelRulesTests : PlayerTest
 	{
 		OpenEditor ();
 		SeekTo (1);
-		Act ("key LeftShift down");
+		Do ("key LeftShift down");
 		Tap ("tap", Spot (Tile ("1.00")));
 		Tap ("tap", Spot (Tile ("1.50")));
-		Act ("key Z");
-		Act ("key LeftShift up");
+		Do ("key Z");
+		Do ("key LeftShift up");
 		Assert.Equal (new[] { "1.00", "2.00", "2.50", "3.00" }, Times);
 		Assert.False (Shown ("1.50"));
 		Assert.True (Tile ("1.00").IsDragable);
@@ -225,10 +225,10 @@ public class LevelRulesTests : PlayerTest
 	{
 		OpenEditor ();
 		SeekTo (1);
-		Act ("key X down");
+		Do ("key X down");
 		Tap ("tap", Spot (Tile ("1.50")));
-		Act ("key X up");
-		Act ("tap SaveButton");
+		Do ("key X up");
+		Do ("tap SaveButton");
 		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
 		Assert.DoesNotContain ("\"1.50\"", saved);
 		Assert.Contains ("\"2.00\"", saved);
@@ -240,13 +240,13 @@ public class LevelRulesTests : PlayerTest
 	public void EditorSpacePausesAndResumesAndArrowsNudge ()
 	{
 		OpenEditor ();
-		Act ("key Space");
+		Do ("key Space");
 		Assert.Equal (0, Song.pitch);
-		Act ("key DownArrow down");
+		Do ("key DownArrow down");
 		Run (1 / 3f);
-		Act ("key DownArrow up");
+		Do ("key DownArrow up");
 		Assert.InRange (Song.time, 0.08f, 0.16f);
-		Act ("key Space");
+		Do ("key Space");
 		Assert.Equal (1, Song.pitch);
 		Assert.True (Song.isPlaying);
 	}

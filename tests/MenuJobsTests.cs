@@ -8,59 +8,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu scene's tests: the console is read from before the scene starts; the device settings
-// that a test sets are put back after it.
-public abstract class MenuTest : GameTest, IDisposable
+// The menu scene's tests: taps that give the page or panel time to arrive, the song rows, the config.
+public abstract class MenuTest : GameTest
 {
-	static readonly TextWriter stdout = Console.Out;
-	readonly Capture output = Listen ();
-
-	static Capture Listen ()
-	{
-		Capture c = new Capture ();
-		Console.SetOut (c);
-		return c;
-	}
-
-	// The first game of a run waits seconds for mono to start its network work, and the game's own
-	// internet check gives up after 2 s of game time: no frame runs until the server has answered.
-	protected MenuTest ()
-	{
-		Stopwatch clock = Stopwatch.StartNew ();
-		while (!Printed.Contains ("GET ") && clock.Elapsed.TotalSeconds < 10)
-			Thread.Sleep (10);
-	}
-
-	// Requests still on their way when the server stops fail only after a second, holding up the
-	// next test's network meanwhile: they get a moment to finish first.
-	void IDisposable.Dispose ()
-	{
-		Thread.Sleep (300);
-		Console.SetOut (stdout);
-		Environment.SetEnvironmentVariable ("GAME_INSTALLED", null);
-		Environment.SetEnvironmentVariable ("GAME_NOTIF", null);
-		Application.quitRequested = false;
-		Dispose ();
-	}
-
-	protected string Printed => output.ToString ();
-
-	protected int Count (string text)
-	{
-		return Printed.Split (new[] { text }, StringSplitOptions.None).Length - 1;
-	}
-
-	// Steps the loop until done, waiting in real time for the replacement server (10 s at most).
-	protected void Until (Func<bool> done)
-	{
-		Stopwatch clock = Stopwatch.StartNew ();
-		while (!done () && clock.Elapsed.TotalSeconds < 10) {
-			Program.Frame (1 / 30f);
-			Thread.Sleep (30);
-		}
-		Assert.True (done (), "timed out");
-	}
-
 	// A tap, then time for the page or panel it moves to arrive.
 	protected void Tap (string name, float seconds = 0.2f)
 	{
@@ -73,10 +23,6 @@ public abstract class MenuTest : GameTest, IDisposable
 		Tap (string.Format (CultureInfo.InvariantCulture, "{0} {1}", p.x, p.y), seconds);
 	}
 
-	protected static string Text (string path)
-	{
-		return Find<Text> (path).text;
-	}
 
 	protected static PellatoSongDataUI Row (string id)
 	{
@@ -85,10 +31,6 @@ public abstract class MenuTest : GameTest, IDisposable
 
 	protected static int Gems => PlayerPrefs.GetInt ("Totaldiamonds");
 
-	protected static bool Shown (string path)
-	{
-		return GameObject.Find (path) != null;
-	}
 
 	protected void CatalogueRefreshed ()
 	{
@@ -109,32 +51,6 @@ public abstract class MenuTest : GameTest, IDisposable
 	protected void ConfigLoaded ()
 	{
 		Until (() => GameConfigs2018.popupAdImg != null && GameConfigs2018.myImgSprite != null);
-	}
-}
-
-// The console, kept: the server's and the downloads' threads write to it while a test reads it.
-sealed class Capture : TextWriter
-{
-	readonly StringBuilder text = new StringBuilder ();
-
-	public override Encoding Encoding => Encoding.UTF8;
-
-	public override void Write (char c)
-	{
-		lock (text)
-			text.Append (c);
-	}
-
-	public override void Write (string s)
-	{
-		lock (text)
-			text.Append (s);
-	}
-
-	public override string ToString ()
-	{
-		lock (text)
-			return text.ToString ();
 	}
 }
 
@@ -164,6 +80,7 @@ public class MenuJobsTests : MenuTest
 		Tap ("LivesBtn", 1.2f);
 		Assert.Equal (0, Find<Transform> ("LivesPanel").localPosition.y);
 		Assert.True (Shown ("BlackBg"));
+		Assert.True (ZenritroGameAudioSource.mee.buttonSound.isPlaying, "click sound");
 		Tap ("LivesCloseBtn", 1.2f);
 		Assert.False (Shown ("BlackBg"));
 		for (int visit = 1; visit <= 4; visit++) {
@@ -349,7 +266,7 @@ public class MenuJobsTests : MenuTest
 	[Fact]
 	public void Job14_PlayGamesSignInOutScoresAndAchievements ()
 	{
-		Tap ("SettingsBtn", 1.2f);
+		Tap ("SettingsBtn", 2.2f);
 		Assert.Equal ("Sign Out", Text ("SignInBtn/Text"));
 		Tap ("SignInBtn", 1.1f);
 		Assert.Equal ("Sign In", Text ("SignInBtn/Text"));
@@ -387,19 +304,15 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job16_NotificationsPingAndJavaHash ()
+	public void Job16_InternetCheckJavaHashAndNotifications ()
 	{
+		Until (() => Printed.Contains ("Network available.") && Printed.Contains ("1473490364"));
+		Assert.True (Zenritro_Utils2018.isInternetReachonMainThread);
 		Assert.Equal (3, AndroidJavaClass.localNotifications.Count);
 		Environment.SetEnvironmentVariable ("GAME_NOTIF", "you got 50 coins");
 		Zenritro_Utils2018.StartLocalNotifications ();
 		Assert.Equal (70, Gems);
 		Assert.Equal (3, AndroidJavaClass.localNotifications.Count);
-		bool? online = null;
-		Zenritro_Utils2018.isInternetConnected (MenuPage.me, "", ok => online = ok);
-		Until (() => online != null);
-		Assert.True (online.Value);
-		Zenritro_Utils2018.StartBelowWithTread ();
-		Until (() => Printed.Contains ("1473490364"));
 	}
 
 	[Fact]

@@ -14,20 +14,6 @@ public class OtherJobsTests : PlayerTest
 		Run (0.5f);
 	}
 
-	// What the game printed while the action ran.
-	static string Printed (Action action)
-	{
-		TextWriter console = Console.Out;
-		var output = new StringWriter ();
-		Console.SetOut (output);
-		try {
-			action ();
-		} finally {
-			Console.SetOut (console);
-		}
-		return output.ToString ();
-	}
-
 	// Job 21: 20 tiles in lanes; a press fades one and a hold drains its overlay; it resets 3 s later; Space lays them out again.
 	[Fact]
 	public void BonusTilesFadeDrainResetAndLayOutAgain ()
@@ -38,14 +24,14 @@ public class OtherJobsTests : PlayerTest
 		GameObject tile = stack.GetChild (0).gameObject;
 		Tap ("down", tile.transform.position);
 		Run (0.5f);
-		Act ("up");
+		Do ("up");
 		Assert.Equal (20, stack.childCount);
 		Assert.Equal (0.25f, tile.GetComponent<Image> ().color.a);
 		Assert.InRange (tile.transform.GetChild (0).GetComponent<Image> ().fillAmount, 0.4f, 0.6f);
 		Run (3);
 		Assert.False (tile.activeSelf);
 		Assert.True (stack.position.y < start - 300);
-		Act ("key Space");
+		Do ("key Space");
 		Assert.True (tile.activeSelf);
 	}
 
@@ -56,7 +42,8 @@ public class OtherJobsTests : PlayerTest
 		Load ();
 		Assert.Equal (Enumerable.Range (0, 10).Select (i => "User " + i), GameObject.Find ("UserList").GetComponentsInChildren<Text> ().Select (t => t.text));
 		Assert.Equal ("UserPicture", GameObject.Find ("Picture").GetComponent<Image> ().sprite.name);
-		Assert.Contains ("Toggle True", Printed (() => Act ("tap UserToggle")));
+		Do ("tap UserToggle");
+		Assert.Contains ("Toggle True", Printed);
 	}
 
 	// Job 23: a press creates a tile at the height the timer reached; holding grows it.
@@ -65,9 +52,9 @@ public class OtherJobsTests : PlayerTest
 	{
 		Load ();
 		Run (1);
-		Act ("down 700 1270");
+		Do ("down 700 1270");
 		Run (0.5f);
-		Act ("up");
+		Do ("up");
 		Transform tile = GameObject.Find ("TileCreator").transform.GetChild (0);
 		Assert.InRange (tile.position.y, 130, 170);
 		Assert.InRange (tile.localScale.y, 8, 14);
@@ -91,12 +78,12 @@ public class OtherJobsTests : PlayerTest
 		Assert.Equal (8, GameObject.Find ("MeshCombine").GetComponent<MeshFilter> ().mesh.vertices.Length);
 		Assert.False (Shown ("MeshPart1"));
 		Material hover = GameObject.Find ("HoverBox").GetComponent<Renderer> ().material;
-		Act ("tap 360 640");
+		Do ("tap 360 640");
 		Assert.Equal ("HoverTexture", hover.mainTexture.name);
-		Act ("tap 10 10");
+		Do ("tap 10 10");
 		Assert.Equal ("NormalTexture", hover.mainTexture.name);
 		Assert.True (GameObject.Find ("LoudnessMeter").GetComponent<Audiosensitivity> ().loudness > 0);
-		Act ("tap TestPlayBtn");
+		Do ("tap TestPlayBtn");
 		Run (0.5f);
 		Assert.InRange (GameObject.Find ("TestSong").GetComponent<AudioSource> ().time, 0.4f, 0.7f);
 	}
@@ -107,11 +94,12 @@ public class OtherJobsTests : PlayerTest
 	{
 		string shot = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "www/renlatia/saveimage/uploads", SystemInfo.deviceUniqueIdentifier + ".png");
 		File.Delete (shot);
-		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed (Load));
-		WaitFor (() => EngineHost.RootObjects ().Any (go => go.name == "assets/cube.prefab(Clone)"));
-		WaitFor (() => File.Exists (shot));
-		Act ("tap DeleteScreenShotBtn");
-		WaitFor (() => !File.Exists (shot));
+		Load ();
+		Assert.Contains ("PlayFullScreenMovie: Millionanimation.mp4", Printed);
+		Until (() => EngineHost.RootObjects ().Any (go => go.name == "assets/cube.prefab(Clone)"));
+		Until (() => File.Exists (shot));
+		Do ("tap DeleteScreenShotBtn");
+		Until (() => !File.Exists (shot));
 	}
 
 	// Job 27: touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
@@ -121,7 +109,7 @@ public class OtherJobsTests : PlayerTest
 	{
 		Load ();
 		Assert.False (Shown ("LoadingOverlay"));
-		Act ("tap 700 1270");
+		Do ("tap 700 1270");
 		Assert.True (Shown ("Particle"));
 		Run (0.3f);
 		Assert.False (Shown ("Particle"));

@@ -174,8 +174,8 @@ public static class MenuScene
 			touches.Particlehandler [i] = p.gameObject;
 		}
 
-		// Added last, so MenuPage.Start (which makes the sound source) runs before NavigateButtons.Start.
-		NavigateButtons nav = c.gameObject.AddComponent<NavigateButtons> ();
+		// The canvas's last child, so MenuPage.Start (which makes the sound source) runs before NavigateButtons.Start.
+		NavigateButtons nav = Make ("Navigation", c).AddComponent<NavigateButtons> ();
 		nav._levelSInfoBtn = levels.gameObject;
 		nav._lbInfoBtn = lb.gameObject;
 		nav._livesInfoBtn = l.gameObject;
@@ -308,8 +308,8 @@ public static class MenuScene
 		audio.bgsound = Source (audio);
 		audio.buttonSound = Source (audio);
 		audio.mySource = Source (audio);
-		// The menu music is the bundled first song.
-		audio.bgsound.clip = Resources.Load<AudioClip> ("tune1");
+		// The menu music is the bundled first song; it also stands in for the missing sound effects.
+		audio.bgsound.clip = audio.buttonSound.clip = audio.dingSound.clip = audio.clapsSound.clip = Resources.Load<AudioClip> ("tune1");
 		soundsPrefab = audio.gameObject;
 		EngineHost.MakePrefab (soundsPrefab);
 	}
