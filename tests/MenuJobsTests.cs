@@ -37,17 +37,6 @@ public abstract class MenuTest : GameTest
 		Until (() => SoundsPage.allSongsUI.Count == 4);
 	}
 
-	// The editor toggled on, the menu opened again and its song played: the level scene in editor mode.
-	protected void PlayInTheEditor ()
-	{
-		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
-		Tap ("EditorToggle");
-		Do ("load MenuPage");
-		Run (0.5f);
-		Tap ("PlayBtn");
-		Until (() => UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name == "Level 1");
-	}
-
 	protected void ConfigLoaded ()
 	{
 		Until (() => GameConfigs2018.popupAdImg != null && GameConfigs2018.myImgSprite != null);
@@ -318,10 +307,14 @@ public class MenuJobsTests : MenuTest
 	[Fact]
 	public void Job17_EditorRecordsASongWithoutDataAndSavesItsLayout ()
 	{
-		PlayInTheEditor ();
+		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
+		Tap ("EditorToggle");
+		Do ("load MenuPage");
+		Run (0.5f);
 		Assert.Equal (1000, PlayerPrefs.GetInt ("Totallevelsunlocked"));
-		for (int frame = 0; frame < 16 * 60; frame++)
-			Program.Frame (1 / 60f); // the play area asks for 60 frames a second
+		Tap ("PlayBtn");
+		Until (() => UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name == "Level 1");
+		Run (16);
 		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
 		Assert.True (JsonUtility.FromJson<PellatoSongData> (saved).allTimes.Count > 10);
 		Do ("load MenuPage");

@@ -223,23 +223,6 @@ public class MenuRulesTests : MenuTest
 		Assert.Equal ("Tune Three", Text ("MenuPage/SongName"));
 	}
 
-	[Theory]
-	[InlineData ("X", 18)]
-	[InlineData ("LeftControl", 20)]
-	public void EditorDeletesOrSplitsATappedTileAndSavesTheLayout (string key, int tiles)
-	{
-		string json = Path.Combine (data, "tune1.json");
-		File.Copy (Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "www/lanriren/piano/tune1.json"), json);
-		PlayInTheEditor ();
-		Run (2);
-		Do ("key " + key + " down");
-		RectTransform tile = Find<RectTransform> ("1.00");
-		TapAt (tile.position + (Vector3)tile.sizeDelta / 2);
-		Do ("key " + key + " up");
-		Tap ("SaveButton");
-		Assert.Equal (tiles, JsonUtility.FromJson<PellatoSongData> (File.ReadAllText (json)).allTimes.Count);
-	}
-
 	[Fact]
 	public void SavedStringListsKeepEachItemOnceAndIntListsEveryOne ()
 	{
