@@ -92,9 +92,6 @@ namespace UnityEngine
 			ActiveChanged (go, before);
 		}
 
-		// OnApplicationPause(paused) to every behaviour of the active objects, as the device pauses or resumes.
-		public static void ApplicationPause (bool paused) => Broadcast ("OnApplicationPause", paused, true);
-
 		// ---- messages ----
 
 		internal static MethodInfo FindMethod (Type type, string name, int args)
