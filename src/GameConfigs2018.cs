@@ -34,7 +34,7 @@ public class GameConfigs2018 : CallBAcksVideoInapps
 	public static GTARewardType currentRewardDetrails = GTARewardType.NoVideo;
 	public static AdsPageType currentPageType = AdsPageType.none;
 	public static float adshowenAt = 0;
-	public static int currentLevel = 1;
+	public static int currentLevel { get { return MenuPage.LevelselectedbyUser; } }
 	public static int playerSessions = 0;
 
 	// The remote config sits next to the song catalogue; missing keys read "false".

@@ -130,14 +130,14 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 			UIBarBluePrint pTile = RenlatiaCanvasPlayArea.getTileBeforeMe (thisIndex);
 
 			if (RenlatiaCanvasPlayArea.isShocked !=0) {	//some tile is shocked.
-				if (thisIndex == 1 || pTile==null || pTile.igotClick) {		//if first tile or previous tile is hitted.
+				if (thisIndex == 0 || pTile==null || pTile.igotClick) {		//if first tile or previous tile is hitted.
 					RenlatiaCanvasPlayArea.resumeFromClickOly ();
 				}
 			}
 
 			if (!igotClick && RenlatiaCanvasPlayArea.isShocked ==0) {
 
-				if (thisIndex == 1 || pTile==null || pTile.igotClick) {
+				if (thisIndex == 0 || pTile==null || pTile.igotClick) {
 					RenlatiaTileCreateArea.currentPlayingTileIndex = thisIndex;
 					RenlatiaCanvasPlayArea.nextCurrentTile = RenlatiaCanvasPlayArea.getTileAfterMe (thisIndex);
 					RenlatiaCanvasPlayArea.mee.highliterImg.gameObject.SetActive (false);

@@ -41,7 +41,7 @@ public abstract class PlayerTest : GameTest
 	}
 
 	// Taps the next tile once its bottom nears the hit line (or at once while the song is paused); a long tile
-	// is held until its overlay is nearly full.
+	// is held until its overlay is nearly full or the loop ends.
 	protected void TapNext ()
 	{
 		UIBarBluePrint t = NextTile ();
@@ -51,16 +51,16 @@ public abstract class PlayerTest : GameTest
 			return;
 		}
 		Tap ("down", Spot (t));
-		RunUntil (() => t.Overlapimage.fillAmount >= 0.9f || !t.IsDragnow);
+		RunUntil (() => t.Overlapimage.fillAmount >= 0.9f || !t.IsDragnow || !t.gameObject.activeInHierarchy);
 		Do ("up");
 	}
 
-	// Starts a loop, plays its five tiles (those before it ends, 8 s before the song's end; the fourth
-	// is long) and waits it out.
+	// Starts a loop, plays its six tiles (the fourth is long; the last, the song's closing hold, is held
+	// until the loop ends, 8 s before the song's end) and waits it out.
 	protected void PlayLoop ()
 	{
 		Do ("tap StartTile");
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < 6; i++)
 			TapNext ();
 		Run (9);
 	}

@@ -117,21 +117,19 @@ public class LevelRulesTests : PlayerTest
 		Assert.Equal (3, PlayerPrefs.GetInt ("Totallevelsunlocked"));
 	}
 
-	// A tile counts only after the one before it: the third tapped before the second is ignored.
-	// (The second tile itself is exempt: the "first tile" check tests index 1, but indices start at 0.)
+	// A tile counts only after the one before it: the second tapped before the first is ignored.
 	[Fact]
 	public void TapsCountOnlyInOrder ()
 	{
 		OpenLevel ();
 		Do ("tap StartTile");
-		TapNext ();
-		UIBarBluePrint second = NextTile (), third = Tile ("2.00");
-		RunUntil (() => Spot (second).y < 330);
-		Tap ("tap", Spot (third));
-		Assert.Equal ("1", Text ("InGameCounter"));
+		UIBarBluePrint first = NextTile (), second = Tile ("1.50");
+		RunUntil (() => Spot (first).y < 330);
 		Tap ("tap", Spot (second));
-		Tap ("tap", Spot (third));
-		Assert.Equal ("3", Text ("InGameCounter"));
+		Assert.Equal ("0", Text ("InGameCounter"));
+		Tap ("tap", Spot (first));
+		Tap ("tap", Spot (second));
+		Assert.Equal ("2", Text ("InGameCounter"));
 	}
 
 	// A tile of 700 px or more (here 1111) becomes a draggable long tile; 666 px stays plain.

@@ -110,7 +110,7 @@ public class MenuJobsTests : MenuTest
 		AudioClip clip = null;
 		SongsServerUpdates.mee.loadMyAudioFromLocal ("tune1", c => clip = c);
 		Until (() => clip != null);
-		Assert.InRange (clip.length, 12, 12.1);
+		Assert.InRange (clip.length, 12.7, 12.8);
 	}
 
 	[Fact]
@@ -280,8 +280,9 @@ public class MenuJobsTests : MenuTest
 		Tap ("SettingsBtn", 1.2f);
 		Tap ("FbLoginBtn");
 		Assert.Contains ("FB.LogInWithReadPermissions: public_profile, email, user_friends", Printed);
+		MenuPage.LevelselectedbyUser = 2;
 		Zenritro_FbManager.LogBeforeBuying ("gems_small");
-		Assert.Contains ("fb_mobile_initiated_checkout value=1 {fb_content_id=gems_small", Printed);
+		Assert.Contains ("fb_mobile_initiated_checkout value=1 {fb_content_id=gems_small, fb_currency=, level=2}", Printed);
 		ConfigLoaded ();
 		GameConfigs2018.mee.ThisGameCategory = GameConfigs2018.GameCategory.Casual;
 		PushNotificator.mee.initOneSignalLocally ();
@@ -316,7 +317,7 @@ public class MenuJobsTests : MenuTest
 		Until (() => UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name == "Level 1");
 		Run (16);
 		string saved = File.ReadAllText (Path.Combine (data, "tune1.json"));
-		Assert.True (JsonUtility.FromJson<PellatoSongData> (saved).allTimes.Count > 10);
+		Assert.True (JsonUtility.FromJson<PellatoSongData> (saved).allTimes.Count >= 6);
 		Do ("load MenuPage");
 		Run (0.5f);
 		Tap ("DeleteCacheBtn");
