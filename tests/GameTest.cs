@@ -46,6 +46,9 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose ()
 	{
+		// A song download still under way would end inside the next test: let it end here.
+		for (Stopwatch clock = Stopwatch.StartNew (); Count ("DownloadingNow=") > Count ("CompletedSongStorage=") && clock.Elapsed.TotalSeconds < 5;)
+			Thread.Sleep (10);
 		Console.SetOut (stdout);
 		foreach (string setting in new[] { "GAME_INSTALLED", "GAME_NOTIF", "GAME_NETWORK" })
 			Environment.SetEnvironmentVariable (setting, null);

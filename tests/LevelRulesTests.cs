@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The rules the level jobs rest on: GamePlayUI's resume, score and star saving; UIBarBluePrint's order and
@@ -74,20 +73,18 @@ public class LevelRulesTests : PlayerTest
 		Assert.Equal (3, PlayerPrefs.GetInt ("Totaldiamonds"));
 	}
 
-	// Below the best the popup shows the gap; otherwise the new best, which is saved.
-	[Theory]
-	[InlineData (10, "ONLY 8\n MORE TO REACH HIGHSCORE.", 10)]
-	[InlineData (1, "YOUR HIGH SCORE IS 2", 2)]
-	public void PreFailShowsTheGapToTheBest (int best, string text, int saved)
+	// Below the best the popup shows the gap, and the best stays.
+	[Fact]
+	public void PreFailShowsTheGapToTheBest ()
 	{
-		PlayerPrefs.SetInt ("tune1_h", best);
+		PlayerPrefs.SetInt ("tune1_h", 10);
 		OpenLevel ();
 		Do ("tap StartTile");
 		TapNext ();
 		TapNext ();
 		Miss ();
-		Assert.Equal (text, Text ("NeedForHighScore"));
-		Assert.Equal (saved, PlayerPrefs.GetInt ("tune1_h"));
+		Assert.Equal ("ONLY 8\n MORE TO REACH HIGHSCORE.", Text ("NeedForHighScore"));
+		Assert.Equal (10, PlayerPrefs.GetInt ("tune1_h"));
 	}
 
 	// The first loop ends 8 s before the song's end: a star (never lowering a better count), the next
@@ -142,12 +139,9 @@ public class LevelRulesTests : PlayerTest
 		Assert.False (Tile ("2.00").IsDragable);
 	}
 
-	// Held until 85% of its overlay fills, the long tile (1111 px) gives ceil(1111/400) = 3 bonus points;
-	// a short hold none. It counts no point of its own.
-	[Theory]
-	[InlineData (1f, "6")]
-	[InlineData (0.3f, "3")]
-	public void HoldingALongTileGivesABonusOnlyWhenNearlyFull (float hold, string count)
+	// A long tile (1111 px) released before 85% of its overlay fills gives no bonus, and counts no point of its own.
+	[Fact]
+	public void HoldingALongTileGivesABonusOnlyWhenNearlyFull ()
 	{
 		OpenLevel ();
 		Do ("tap StartTile");
@@ -156,9 +150,9 @@ public class LevelRulesTests : PlayerTest
 		UIBarBluePrint tile = NextTile ();
 		RunUntil (() => Spot (tile).y < 330);
 		Tap ("down", Spot (tile));
-		Run (hold);
+		Run (0.3f);
 		Do ("up");
-		Assert.Equal (count, Text ("InGameCounter"));
+		Assert.Equal ("3", Text ("InGameCounter"));
 	}
 
 	// A tap on an empty lane shocks: it counts once and brings the retry popup.

@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Text;
-using System.Threading;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -103,9 +101,10 @@ public class MenuJobsTests : MenuTest
 	[Fact]
 	public void Job04_TheUnlockedSongDownloadsToTheDataFolder ()
 	{
+		Text progress = Row ("tune1").transform.Find ("ProgressBarBg").Find ("ProgressTxt").GetComponent<Text> ();
+		Until (() => Regex.IsMatch (progress.text, "ownloading|b/s"));
 		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
 		Assert.True (File.Exists (Path.Combine (data, "tune1.mp3")));
-		Assert.Matches ("ownloading|b/s", Row ("tune1").transform.Find ("ProgressBarBg").Find ("ProgressTxt").GetComponent<Text> ().text);
 		Assert.False (Row ("tune1").transform.Find ("UpdateBadge").gameObject.activeSelf);
 		AudioClip clip = null;
 		SongsServerUpdates.mee.loadMyAudioFromLocal ("tune1", c => clip = c);

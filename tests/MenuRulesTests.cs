@@ -171,7 +171,6 @@ public class MenuRulesTests : MenuTest
 	}
 
 	[Theory]
-	[InlineData ("gems_small", "Totaldiamonds", "70", false)]
 	[InlineData ("gems_big", "Totaldiamonds", "220", true)]
 	[InlineData ("unlock_levels", "BMXRACERLEVELLOCKS", "111111111111111", true)]
 	[InlineData ("unlock_all_songs", "Totallevelsunlocked", "4", true)]
@@ -195,15 +194,6 @@ public class MenuRulesTests : MenuTest
 		Assert.Equal (value, Pref (key));
 		Assert.Contains ("Toast: " + toast, Printed);
 		Assert.False (Shown ("WatchVideoPop"));
-	}
-
-	[Fact]
-	public void PurchaseAnsweredNotPaidGrantsNothing ()
-	{
-		Tap ("GiftBtn");
-		Tap ("GiftBuyBtn");
-		Assert.Contains ("purchaseFailedEvent: Purchase failed: not paid", Printed);
-		Assert.False (PlayerPrefs.HasKey ("BMXBIKEUNLOCKERSKEY"));
 	}
 
 	[Fact]

@@ -113,12 +113,21 @@ public static class ServerMain
                     }
                 }
                 Console.WriteLine(method + " " + line[1] + " " + status + " " + answer.Length);
+                // A client that came through a proxy reads Proxy-Connection, not Connection: without
+                // it, it would keep the closed connection for its next request.
                 string reply = "HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") + "\r\n"
                     + "Content-Type: " + TypeOf(status == 200 ? file : "") + "\r\n"
-                    + "Content-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n";
+                    + "Content-Length: " + answer.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n";
                 Write(stream, Latin1.GetBytes(reply));
-                if (method != "HEAD")
-                    Write(stream, answer);
+                // A song goes out in 16 KiB pieces, ten a second, as over a mobile network, so
+                // that its download is seen under way.
+                bool song = status == 200 && file.EndsWith(".mp3");
+                for (int at = 0; method != "HEAD" && at < answer.Length; at += 16384)
+                {
+                    stream.Write(answer, at, Math.Min(16384, answer.Length - at));
+                    if (song)
+                        Thread.Sleep(100);
+                }
             }
             catch (Exception e)
             {
