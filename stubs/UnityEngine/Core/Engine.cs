@@ -133,7 +133,7 @@ namespace UnityEngine
 			if (m == null)
 				return false;
 			if (Invoke (c, m, arg) is IEnumerator e && c is MonoBehaviour mb)
-				StartCoroutine (mb, e, null);
+				StartCoroutine (mb, e);
 			return true;
 		}
 
@@ -356,13 +356,13 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine (MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!owner.go.activeInHierarchy) {
 				Debug.LogError ("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, method = method };
+			var c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add (c);
 			Resume (c);
 			return c;
@@ -389,7 +389,7 @@ namespace UnityEngine
 			}
 			object y = c.routine.Current;
 			if (y is IEnumerator e && !(y is CustomYieldInstruction))
-				y = StartCoroutine (c.owner, e, null);
+				y = StartCoroutine (c.owner, e);
 			if (y is WaitForSeconds w)
 				c.until = Time.time + w.seconds;
 			c.wait = y;

@@ -12,10 +12,7 @@ namespace UnityEngine
 
 		public static Vector2 zero => new Vector2 (0, 0);
 
-		public static Vector2 operator + (Vector2 a, Vector2 b) => new Vector2 (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public static Vector2 operator * (Vector2 a, float d) => new Vector2 (a.x * d, a.y * d);
-		public static Vector2 operator / (Vector2 a, float d) => new Vector2 (a.x / d, a.y / d);
 		public static bool operator == (Vector2 a, Vector2 b) => ((Vector3)(a - b)).sqrMagnitude < 1e-10f;
 		public static bool operator != (Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
@@ -35,11 +32,7 @@ namespace UnityEngine
 
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
-		public static Vector3 up => new Vector3 (0, 1, 0);
 		public static Vector3 down => new Vector3 (0, -1, 0);
-		public static Vector3 left => new Vector3 (-1, 0, 0);
-		public static Vector3 right => new Vector3 (1, 0, 0);
-		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public static Vector3 back => new Vector3 (0, 0, -1);
 
 		public float sqrMagnitude => x * x + y * y + z * z;
@@ -48,26 +41,19 @@ namespace UnityEngine
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
-		public static Vector3 operator * (float d, Vector3 a) => a * d;
-		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
-		public static bool operator == (Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
-		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
 
 		public override bool Equals (object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode () => x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2);
 		public override string ToString () => string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
-	// Minimal: built from Euler angles (Unity's Z, X, Y order) and read back as Euler angles.
+	// Minimal: built from Euler angles (Unity's Z, X, Y order).
 	public struct Quaternion
 	{
 		public float x, y, z, w;
 
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
-		public static Quaternion identity => new Quaternion (0, 0, 0, 1);
 
 		public static Quaternion Euler (float x, float y, float z)
 		{
@@ -79,16 +65,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion Euler (Vector3 e) => Euler (e.x, e.y, e.z);
-
-		public Vector3 eulerAngles {
-			get {
-				float ex = (float)Math.Asin (Mathf.Clamp (2 * (w * x - y * z), -1, 1));
-				float ey = (float)Math.Atan2 (2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-				float ez = (float)Math.Atan2 (2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-				return new Vector3 (Mathf.Repeat (ex * Mathf.Rad2Deg, 360), Mathf.Repeat (ey * Mathf.Rad2Deg, 360), Mathf.Repeat (ez * Mathf.Rad2Deg, 360));
-			}
-			set { this = Euler (value); }
-		}
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) => new Quaternion (
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -117,10 +93,7 @@ namespace UnityEngine
 			return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
 
-		public static bool operator == (Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
-		public static bool operator != (Color x, Color y) => !(x == y);
-
-		public override bool Equals (object o) => o is Color c && this == c;
+		public override bool Equals (object o) => o is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
 		public override int GetHashCode () => r.GetHashCode () ^ (g.GetHashCode () << 2) ^ (b.GetHashCode () >> 2) ^ a.GetHashCode ();
 		public override string ToString () => string.Format (CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
@@ -174,7 +147,6 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / (float)Math.PI;
 
 		public static float Abs (float f) => Math.Abs (f);
-		public static int Abs (int i) => Math.Abs (i);
 		public static float Min (float a, float b) => a < b ? a : b;
 		public static float Clamp (float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp (int v, int min, int max) => v < min ? min : v > max ? max : v;
@@ -189,9 +161,8 @@ namespace UnityEngine
 	{
 		static readonly System.Random rng = new System.Random ();
 
-		// Max exclusive for ints; inclusive for floats, as in Unity.
+		// Max exclusive, as in Unity.
 		public static int Range (int min, int max) => max <= min ? min : rng.Next (min, max);
-		public static float Range (float min, float max) => min + (float)rng.NextDouble () * (max - min);
 		public static float value => (float)rng.NextDouble ();
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static T Instantiate<T> (T original) where T : Object => (T)EngineHost.Clone (original, null);
 		public static T Instantiate<T> (T original, Transform parent) where T : Object => (T)EngineHost.Clone (original, parent);
 		public static Object Instantiate (Object original) => EngineHost.Clone (original, null);
-		public static Object Instantiate (Object original, Transform parent) => EngineHost.Clone (original, parent);
 
 		// At the end of the frame.
 		public static void Destroy (Object obj) => EngineHost.Destroy (obj);
@@ -65,8 +64,6 @@ namespace UnityEngine
 		internal readonly List<Component> comps = new List<Component> ();
 		internal bool activeSelfValue = true, prefab, kept;
 		readonly Transform tr;
-
-		public GameObject () : this ("New Game Object") { }
 
 		public GameObject (string name)
 		{
@@ -117,9 +114,8 @@ namespace UnityEngine
 			if (typeof (Transform).IsAssignableFrom (type))
 				return tr;
 			foreach (RequireComponent req in type.GetCustomAttributes (typeof (RequireComponent), true))
-				foreach (Type t in new [] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && GetComponent (t) == null)
-						AddComponent (t);
+				if (GetComponent (req.m_Type0) == null)
+					AddComponent (req.m_Type0);
 			var c = (Component)Activator.CreateInstance (type, true);
 			c.go = this;
 			comps.Add (c);
@@ -131,27 +127,25 @@ namespace UnityEngine
 		public Component GetComponent (Type type) { foreach (Component c in comps) if (type.IsInstanceOfType (c)) return c; return null; }
 		public T[] GetComponents<T> () { var l = new List<T> (); foreach (Component c in comps) if (c is T t) l.Add (t); return l.ToArray (); }
 
-		public T GetComponentInChildren<T> () => GetComponentInChildren<T> (false);
-		public T GetComponentInChildren<T> (bool includeInactive) { T[] all = GetComponentsInChildren<T> (includeInactive); return all.Length > 0 ? all [0] : default (T); }
-		public T[] GetComponentsInChildren<T> () => GetComponentsInChildren<T> (false);
+		public T GetComponentInChildren<T> () { T[] all = GetComponentsInChildren<T> (); return all.Length > 0 ? all [0] : default (T); }
 
-		// Depth first; without includeInactive only objects active in the hierarchy count.
-		public T[] GetComponentsInChildren<T> (bool includeInactive)
+		// Depth first; only objects active in the hierarchy count.
+		public T[] GetComponentsInChildren<T> ()
 		{
 			var l = new List<T> ();
-			if (includeInactive || ActiveInTree)
-				Collect (tr, includeInactive, l);
+			if (ActiveInTree)
+				Collect (tr, l);
 			return l.ToArray ();
 		}
 
-		static void Collect<T> (Transform t, bool includeInactive, List<T> l)
+		static void Collect<T> (Transform t, List<T> l)
 		{
 			foreach (Component c in t.go.comps)
 				if (c is T x)
 					l.Add (x);
 			foreach (Transform child in t.children)
-				if (includeInactive || child.go.activeSelfValue)
-					Collect (child, includeInactive, l);
+				if (child.go.activeSelfValue)
+					Collect (child, l);
 		}
 
 		public T GetComponentInParent<T> ()
@@ -222,11 +216,8 @@ namespace UnityEngine
 		public T GetComponent<T> () => go.GetComponent<T> ();
 		public T[] GetComponents<T> () => go.GetComponents<T> ();
 		public T GetComponentInChildren<T> () => go.GetComponentInChildren<T> ();
-		public T GetComponentInChildren<T> (bool includeInactive) => go.GetComponentInChildren<T> (includeInactive);
 		public T[] GetComponentsInChildren<T> () => go.GetComponentsInChildren<T> ();
-		public T[] GetComponentsInChildren<T> (bool includeInactive) => go.GetComponentsInChildren<T> (includeInactive);
 		public T GetComponentInParent<T> () => go.GetComponentInParent<T> ();
-		public void SendMessage (string methodName) => go.SendMessage (methodName);
 		public void SendMessage (string methodName, object value) => go.SendMessage (methodName, value);
 	}
 
@@ -251,18 +242,9 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) => EngineHost.AddTimer (this, methodName, time, -1);
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => EngineHost.AddTimer (this, methodName, time, repeatRate);
-		public void CancelInvoke () => EngineHost.timers.RemoveAll (t => t.owner == this);
 		public void CancelInvoke (string methodName) => EngineHost.timers.RemoveAll (t => t.owner == this && t.method == methodName);
 
-		public Coroutine StartCoroutine (IEnumerator routine) => EngineHost.StartCoroutine (this, routine, null);
-		public Coroutine StartCoroutine (string methodName) => StartCoroutine (methodName, null);
-
-		public Coroutine StartCoroutine (string methodName, object value)
-		{
-			object r = EngineHost.Invoke (this, EngineHost.FindMethod (GetType (), methodName, value == null ? 0 : 1), value);
-			return r is IEnumerator e ? EngineHost.StartCoroutine (this, e, methodName) : null;
-		}
-
+		public Coroutine StartCoroutine (IEnumerator routine) => EngineHost.StartCoroutine (this, routine);
 	}
 
 	public class YieldInstruction { }
@@ -271,7 +253,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object wait;   // what the routine yielded last
 		internal int frame;     // the frame it yielded in
 		internal float until;   // WaitForSeconds: the time to resume at
@@ -309,11 +290,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) => Console.WriteLine (message ?? "Null");
-		public static void Log (object message, Object context) => Log (message);
 		public static void LogWarning (object message) => Log (message);
-		public static void LogWarning (object message, Object context) => Log (message);
 		public static void LogError (object message) => Log (message);
-		public static void LogError (object message, Object context) => Log (message);
 		public static void LogException (Exception exception) => Log (exception);
 	}
 
@@ -326,9 +304,7 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent (Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent (Type requiredComponent, Type requiredComponent2) : this (requiredComponent) { m_Type1 = requiredComponent2; }
-		public RequireComponent (Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this (requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 	}
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
 			get { return parentValue == null ? Wrap (le) : Wrap (parentValue.eulerAngles + le); }
 			set { le = parentValue == null ? value : value - parentValue.eulerAngles; }
 		}
-		public Quaternion rotation { get { return Quaternion.Euler (eulerAngles); } set { eulerAngles = value.eulerAngles; } }
+		public Quaternion rotation => Quaternion.Euler (eulerAngles);
 
 		public void Rotate (Vector3 eulers) { le += eulers; }
 		public void Translate (Vector3 translation) { position += translation; }
@@ -40,8 +40,6 @@ namespace UnityEngine
 		public Transform GetChild (int index) => children [index];
 		public bool IsChildOf (Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator () => children.ToArray ().GetEnumerator ();
-
-		public void SetParent (Transform p) => SetParent (p, true);
 
 		// worldPositionStays keeps world position, scale and rotation; else the local values stay.
 		public void SetParent (Transform p, bool worldPositionStays)
@@ -131,32 +129,28 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		public bool enabled { get; } = true;
 		public virtual Bounds bounds => new Bounds (transform.position, Vector3.zero);
 	}
 
 	// OnMouseOver/OnMouseExit go to the object whose box is under the pointer (nearest first).
 	public sealed class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 
 		public override Bounds bounds {
 			get {
 				Vector3 s = Vector3.Scale (size, transform.lossyScale);
-				return new Bounds (transform.position + Vector3.Scale (center, transform.lossyScale), new Vector3 (Mathf.Abs (s.x), Mathf.Abs (s.y), Mathf.Abs (s.z)));
+				return new Bounds (transform.position, new Vector3 (Mathf.Abs (s.x), Mathf.Abs (s.y), Mathf.Abs (s.z)));
 			}
 		}
 	}
 
-	// Plays nothing: records and prints the triggers it is given.
+	// Plays nothing: prints the triggers it is given.
 	public sealed class Animator : Behaviour
 	{
-		public readonly List<string> triggers = new List<string> ();
-
 		public void SetTrigger (string name)
 		{
-			triggers.Add (name);
 			Debug.Log ("Animator " + gameObject.name + ": trigger " + name);
 		}
 	}
@@ -164,8 +158,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material m;
-		public bool enabled { get; set; } = true;
-		public Material material { get { return m ?? (m = new Material ()); } set { m = value; } }
+		public Material material => m ?? (m = new Material ());
 	}
 
 	public sealed class MeshRenderer : Renderer { }

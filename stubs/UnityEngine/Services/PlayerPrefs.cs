@@ -25,7 +25,7 @@ namespace UnityEngine
                     loadedFrom = file;
                     if (File.Exists(file))
                         foreach (var kv in JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file)))
-                            prefs[kv.Key] = kv.Value is long l ? (object)(int)l : kv.Value is double d ? (object)(float)d : kv.Value;
+                            prefs[kv.Key] = kv.Value is long l ? (object)(int)l : kv.Value;
                 }
                 return prefs;
             }
@@ -42,10 +42,8 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
 
         public static bool HasKey(string key)

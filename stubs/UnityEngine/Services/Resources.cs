@@ -12,8 +12,6 @@ namespace UnityEngine
 
         internal TextAsset(byte[] data) { this.data = data; }
 
-        public byte[] bytes => data;
-
         // UTF-8, a byte order mark dropped.
         public string text
         {

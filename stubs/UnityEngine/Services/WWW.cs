@@ -76,7 +76,6 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => task.IsCompleted;
-        public float progress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
 
         // null on success, else the failure as Unity words it (e.g. "404 Not Found", "Cannot resolve destination host").
@@ -134,7 +133,6 @@ namespace UnityEngine
     public sealed class Ping
     {
         volatile bool done;
-        volatile int ms = -1;
 
         // Done when the port the address is mapped to accepts a TCP connection; never done otherwise.
         public Ping(string address)
@@ -142,7 +140,6 @@ namespace UnityEngine
             string target = HostMap.Lookup(address);
             if (target == null) return;
             string[] hostPort = target.Split(':');
-            var started = DateTime.UtcNow;
             Task.Run(() =>
             {
                 try
@@ -150,7 +147,6 @@ namespace UnityEngine
                     using (var tcp = new TcpClient())
                     {
                         tcp.Connect(hostPort[0], int.Parse(hostPort[1]));
-                        ms = (int)(DateTime.UtcNow - started).TotalMilliseconds;
                         done = true;
                     }
                 }
@@ -159,6 +155,5 @@ namespace UnityEngine
         }
 
         public bool isDone => done;
-        public int time => ms;
     }
 }

@@ -5,18 +5,17 @@ namespace UnityEngine
 {
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { rect = rect };
 		}
 	}
 
 	public sealed class Canvas : Behaviour
 	{
-		public Camera worldCamera { get; set; }
+		public Camera worldCamera { private get; set; }
 		public int sortingOrder { get; set; }
 	}
 }

@@ -10,7 +10,7 @@ namespace UnityEngine.UI
 		[SerializeField] Graphic m_TargetGraphic;
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-		public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
+		public Graphic targetGraphic { set { m_TargetGraphic = value; } }
 
 		public virtual bool IsInteractable () { return m_Interactable; }
 	}
@@ -21,7 +21,7 @@ namespace UnityEngine.UI
 
 		[SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent ();
 
-		public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+		public ButtonClickedEvent onClick => m_OnClick;
 
 		public virtual void OnPointerClick (PointerEventData eventData)
 		{
@@ -63,8 +63,8 @@ namespace UnityEngine.UI
 		[SerializeField] float m_MinValue, m_MaxValue = 1, m_Value;
 		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent ();
 
-		public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set (m_Value); } }
+		public SliderEvent onValueChanged => m_OnValueChanged;
+		public float minValue { set { m_MinValue = value; Set (m_Value); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set (m_Value); } }
 		public virtual float value { get { return m_Value; } set { Set (value); } }
 
@@ -96,6 +96,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] string m_Text = "";
 
-		public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+		public string text => m_Text;
 	}
 }
