@@ -89,8 +89,6 @@ public static class OtherScene
 		ThumbEffect thumb = Add<ThumbEffect> ("ThumbEffect", motion, 0, -200);
 		thumb.Cam = thumb.myUICam = cam;
 		thumb.whiteBG = Pic ("WhiteBG", thumb.transform, 0, 0, 100, 100);
-		for (int i = 0; i < 3; i++)
-			Pic ("ClickDot" + (i + 1), motion, -100 + 100 * i, -300, 20, 20).gameObject.AddComponent<clickdots> ().myIndex = i;
 		LevelFailPage failPage = Add<LevelFailPage> ("LevelFailCountdown", motion, 0, -450, 600, 200);
 		failPage.black_Bg = Pic ("LevelFailBlackBg", failPage.transform, 0, 0, 600, 200).gameObject;
 		failPage.levelFail_Page = Pic ("LevelFailPanel", failPage.transform, 0, 0, 500, 150).gameObject;

@@ -21,8 +21,8 @@ namespace Facebook.Unity
 
     class Result : ILoginResult, IShareResult
     {
-        public string Error { get; set; }
-        public bool Cancelled { get; set; }
+        public string Error { get; }
+        public bool Cancelled { get; }
         public string RawResult { get; set; }
         public override string ToString() { return RawResult; }
     }

@@ -11,7 +11,7 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform instance;
         public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
-        public static bool DebugLogEnabled { get; set; }
+        public static bool DebugLogEnabled { private get; set; }
 
         readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
         internal readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
