@@ -26,9 +26,34 @@ public static class MenuScene
 		blackBg.color = Color.black;
 		blackBg.raycastTarget = false;
 
+		// The task and store page, drawn under the menu and settings pages.
+		StorePage store = Add<StorePage> ("TaskPage", c, 1000, 0, 720, 1280);
+		Transform t = store.transform;
+		store.TaskPage = t;
+		Tasksetup task = t.gameObject.AddComponent<Tasksetup> ();
+		NewUI social = t.gameObject.AddComponent<NewUI> ();
+		Txt ("TaskTitle", t, "TASKS & STORE", 0, 500, 400, 60);
+		task.myText = Btn ("TaskInstallBtn", t, "Get Reward Now..!", 0, 380, 500, 90, task.openPopupOfTask).GetComponentInChildren<Text> ();
+		social.allTxts = new[] {
+			Btn ("SubscribeBtn", t, "", -220, 250, 200, 90, social.Subscribe).GetComponentInChildren<Text> (),
+			Btn ("LikeBtn", t, "", 0, 250, 200, 90, social.LikeGame).GetComponentInChildren<Text> (),
+			Btn ("FollowBtn", t, "", 220, 250, 200, 90, social.Follow).GetComponentInChildren<Text> ()
+		};
+		social.socialAmountsLocal = new List<int> { 50, 30, 20 };
+		string[] products = { "GemsSmallBtn", "GemsBigBtn", "UnlockLevelsBtn", "UnlockAllBtn", "FreeResumesBtn", "DiscountBtn" };
+		for (int i = 0; i < products.Length; i++) {
+			Button b = Btn (products [i], t, "BUY", i % 2 == 0 ? -170 : 170, 100 - 120 * (i / 2), 300, 90);
+			InappButtonLocker locker = b.gameObject.AddComponent<InappButtonLocker> ();
+			locker.thisButton = b;
+			locker.zeroBasedIndex = i;
+			locker.priceText = b.GetComponentInChildren<Text> ();
+			locker.isDiscount = i == 5;
+		}
+
 		// The home page.
 		MenuPage menu = Add<MenuPage> ("MenuPage", c, 0, 0, 720, 1280);
 		Transform m = menu.transform;
+		m.gameObject.AddComponent<Image> (); // a plain full-screen background, taking the taps over the pages beneath
 		Img ("Rays", m, 0, 300, 500, 500).gameObject.AddComponent<Rotate> ().GetComponent<Image> ().raycastTarget = false;
 		Image disc = Img ("Disc", m, 0, 300, 300, 300);
 		disc.raycastTarget = false;
@@ -58,6 +83,7 @@ public static class MenuScene
 		// The settings page.
 		SettingPage settings = Add<SettingPage> ("SettingsPage", c, 1000, 0, 720, 1280);
 		Transform s = settings.transform;
+		s.gameObject.AddComponent<Image> (); // the same background
 		settings.SettingsPage = s;
 		Txt ("SettingsTitle", s, "SETTINGS", 0, 500, 400, 60);
 		Button sign = Btn ("SignInBtn", s, "Sign In", 0, 300, 300, 90);
@@ -69,30 +95,6 @@ public static class MenuScene
 		On<Zenritro_QuickTools> (Btn ("FbLoginBtn", s, "FACEBOOK", 0, -180, 300, 90), a => a.FBLogin).thisPageType = AdsPageType.none;
 		Button buy = Btn ("TestBuyBtn", s, "0", 0, -300, 300, 90);
 		On<Zenritro_ActionsForAllPrefabs> (buy, a => a.BUY).buyText = buy.GetComponentInChildren<Text> ();
-
-		// The task and store page.
-		StorePage store = Add<StorePage> ("TaskPage", c, 1000, 0, 720, 1280);
-		Transform t = store.transform;
-		store.TaskPage = t;
-		Tasksetup task = t.gameObject.AddComponent<Tasksetup> ();
-		NewUI social = t.gameObject.AddComponent<NewUI> ();
-		Txt ("TaskTitle", t, "TASKS & STORE", 0, 500, 400, 60);
-		task.myText = Btn ("TaskInstallBtn", t, "Get Reward Now..!", 0, 380, 500, 90, task.openPopupOfTask).GetComponentInChildren<Text> ();
-		social.allTxts = new[] {
-			Btn ("SubscribeBtn", t, "", -220, 250, 200, 90, social.Subscribe).GetComponentInChildren<Text> (),
-			Btn ("LikeBtn", t, "", 0, 250, 200, 90, social.LikeGame).GetComponentInChildren<Text> (),
-			Btn ("FollowBtn", t, "", 220, 250, 200, 90, social.Follow).GetComponentInChildren<Text> ()
-		};
-		social.socialAmountsLocal = new List<int> { 50, 30, 20 };
-		string[] products = { "GemsSmallBtn", "GemsBigBtn", "UnlockLevelsBtn", "UnlockAllBtn", "FreeResumesBtn", "DiscountBtn" };
-		for (int i = 0; i < products.Length; i++) {
-			Button b = Btn (products [i], t, "BUY", i % 2 == 0 ? -170 : 170, 100 - 120 * (i / 2), 300, 90);
-			InappButtonLocker locker = b.gameObject.AddComponent<InappButtonLocker> ();
-			locker.thisButton = b;
-			locker.zeroBasedIndex = i;
-			locker.priceText = b.GetComponentInChildren<Text> ();
-			locker.isDiscount = i == 5;
-		}
 
 		// The bottom bar and the gems counter.
 		Button home = Btn ("HomeBtn", c, "HOME", -240, -560, 200, 120, menu.HomeBtn);
