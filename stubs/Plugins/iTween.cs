@@ -29,12 +29,13 @@ public class iTween : MonoBehaviour
     public static void FadeTo(GameObject target, Hashtable args) { Launch(target, "fade", args); }
     public static void ValueTo(GameObject target, Hashtable args) { Launch(target, "value", args); }
 
-    // A new tween of the same kind on an object replaces the running one.
+    // A new tween of the same kind on an object replaces the running one; an identical one leaves it running.
     static void Launch(GameObject target, string kind, Hashtable args)
     {
         foreach (iTween old in target.GetComponents<iTween>())
         {
-            if (old.kind != kind) continue;
+            if (old.kind != kind || old.stopped) continue;
+            if (Same(old.args, args)) return;
             old.stopped = true;
             Destroy(old);
         }
@@ -43,6 +44,14 @@ public class iTween : MonoBehaviour
         t.args = args;
         t.time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
         if (args.ContainsKey("easetype")) t.ease = (EaseType)args["easetype"];
+    }
+
+    static bool Same(Hashtable a, Hashtable b)
+    {
+        if (a.Count != b.Count) return false;
+        foreach (DictionaryEntry e in a)
+            if (!b.ContainsKey(e.Key) || !Equals(b[e.Key], e.Value)) return false;
+        return true;
     }
 
     float Arg(string key, float current)
