@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plug-in: ads load when asked and play to the end at once on Show.
+// Stand-in for the Google Mobile Ads plug-in: ads load when asked (offline they fail to) and play to the end at once on Show.
 using System;
 using UnityEngine;
 
@@ -43,8 +43,9 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
-            loaded = true;
-            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+            loaded = Application.internetReachability != NetworkReachability.NotReachable;
+            if (!loaded && OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+            if (loaded && OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() { return loaded; }
@@ -68,7 +69,7 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request) { loaded = true; }
+        public void LoadAd(AdRequest request) { loaded = Application.internetReachability != NetworkReachability.NotReachable; }
 
         public bool IsLoaded() { return loaded; }
 

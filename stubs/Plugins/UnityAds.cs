@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized; Show plays to the end at once.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized while online; Show plays to the end at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,7 +22,7 @@ namespace UnityEngine.Advertisements
             initialized = true;
         }
 
-        public static bool IsReady(string placementId) { return initialized; }
+        public static bool IsReady(string placementId) { return initialized && Application.internetReachability != NetworkReachability.NotReachable; }
 
         public static void Show(string placementId, ShowOptions options)
         {
