@@ -170,6 +170,24 @@ public class MenuRulesTests : MenuTest
 		Assert.True (Find<Button> ("GemsSmallBtn").interactable);
 	}
 
+	// A new install on the same account: the saved data (its "given" key too) is gone, the purchase is
+	// not. The managers start again and restore it.
+	[Fact]
+	public void OwnedOneTimeProductIsRestoredAtStart ()
+	{
+		CatalogueRefreshed ();
+		Run (0.1f); // the first start's inventory answer lands
+		Prime31.GoogleIABManager.RaisePurchaseSucceeded ("unlock_all_songs");
+		PlayerPrefs.DeleteAll ();
+		UnityEngine.Object.Destroy (GameConfigs2018.mee.gameObject);
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.Contains ("Toast: Purchase restored..!", Printed);
+		Assert.Equal (4, PlayerPrefs.GetInt ("Totallevelsunlocked"));
+		Assert.Equal ("true", PlayerPrefs.GetString ("NoAdsDone"));
+		Assert.False (Find<Button> ("UnlockAllBtn").interactable);
+	}
+
 	[Theory]
 	[InlineData ("gems_small", "Totaldiamonds", "70", false)]
 	[InlineData ("gems_big", "Totaldiamonds", "220", true)]

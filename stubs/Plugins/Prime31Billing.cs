@@ -1,4 +1,5 @@
-// Stand-in for the Prime31 Google billing plug-in: nothing is ever paid; tests may raise a paid purchase.
+// Stand-in for the Prime31 Google billing plug-in: init and the inventory answer a frame later; nothing is ever paid;
+// tests may raise a paid purchase.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,7 +30,8 @@ namespace Prime31
         public long priceAmountMicros { get; set; }
     }
 
-    public static class GoogleIABManager
+    // The plug-in's object, which the device's answers reach on a later frame than the call.
+    public class GoogleIABManager : MonoBehaviour
     {
         public static event Action billingSupportedEvent;
         public static event Action<string> billingNotSupportedEvent;
@@ -44,6 +46,26 @@ namespace Prime31
         // Products paid for (only through RaisePurchaseSucceeded) and not consumed yet.
         internal static readonly List<string> owned = new List<string>();
 
+        // The answers waiting, each with the frame it was asked on.
+        static readonly Queue<KeyValuePair<int, Action>> answers = new Queue<KeyValuePair<int, Action>>();
+        static GoogleIABManager instance;
+
+        internal static void Later(Action answer)
+        {
+            if (instance == null)
+            {
+                instance = new GameObject("GoogleIABManager").AddComponent<GoogleIABManager>();
+                DontDestroyOnLoad(instance.gameObject);
+            }
+            answers.Enqueue(new KeyValuePair<int, Action>(Time.frameCount, answer));
+        }
+
+        void Update()
+        {
+            while (answers.Count > 0 && answers.Peek().Key < Time.frameCount)
+                answers.Dequeue().Value();
+        }
+
         // For tests: the store answers that productId was paid; it is owned until consumed.
         public static void RaisePurchaseSucceeded(string productId)
         {
@@ -57,8 +79,9 @@ namespace Prime31
 
         internal static void InventoryQueried()
         {
+            List<GooglePurchase> purchases = owned.ConvertAll(id => new GooglePurchase(new Dictionary<string, object> { { "productId", id } }));
             if (queryInventorySucceededEvent != null)
-                queryInventorySucceededEvent(new List<GooglePurchase>(), new List<GoogleSkuInfo>());
+                queryInventorySucceededEvent(purchases, new List<GoogleSkuInfo>());
         }
 
         internal static void PurchaseFailed(string error, int response) { if (purchaseFailedEvent != null) purchaseFailedEvent(error, response); }
@@ -73,13 +96,13 @@ namespace Prime31
         public static void init(string publicKey)
         {
             Debug.Log("GoogleIAB.init");
-            GoogleIABManager.BillingSupported();
+            GoogleIABManager.Later(GoogleIABManager.BillingSupported);
         }
 
         public static void queryInventory(string[] skus)
         {
             Debug.Log("GoogleIAB.queryInventory: " + string.Join(", ", skus));
-            GoogleIABManager.InventoryQueried();
+            GoogleIABManager.Later(GoogleIABManager.InventoryQueried);
         }
 
         public static void purchaseProduct(string sku, int developerPayload)
