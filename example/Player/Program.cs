@@ -172,6 +172,12 @@ public static class Program
 		Button button = t.GetComponent<Button> ();
 		if (button != null && !button.interactable)
 			line += " interactable=False";
+		foreach (AudioSource source in t.GetComponents<AudioSource> ())
+			if (source.clip != null)
+				line += " clip=" + source.clip.name + " playing=" + source.isPlaying;
+		Renderer renderer = t.GetComponent<Renderer> ();
+		if (renderer != null && renderer.material.mainTexture != null)
+			line += " texture=" + renderer.material.mainTexture.name;
 		Console.WriteLine (line);
 		for (int i = 0; i < t.childCount; i++)
 			Show (t.GetChild (i), indent + "  ");
