@@ -242,6 +242,7 @@ public class MenuJobsTests : MenuTest
 	[Fact]
 	public void Job13_PromoCodeIsAskedCheckedAndRewarded ()
 	{
+		CatalogueRefreshed ();
 		Tap ("SettingsBtn", 1.2f);
 		Tap ("PromoBtn");
 		Assert.Contains ("PromoCode: Please Enter Promo Code..!", Printed);
