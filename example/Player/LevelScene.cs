@@ -221,7 +221,8 @@ public static class LevelScene
 		return b.gameObject;
 	}
 
-	static void Video (Button b, GTARewardType type)
+	// A watch-video button rewarding the given type.
+	internal static void Video (Button b, GTARewardType type)
 	{
 		Zenritro_ActionsForAllPrefabs a = b.gameObject.AddComponent<Zenritro_ActionsForAllPrefabs> ();
 		a.thisVideoType = type;

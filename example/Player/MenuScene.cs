@@ -71,7 +71,7 @@ public static class MenuScene
 		On<Zenritro_ActionsForAllPrefabs> (more, a => a.MoreGames).mGamesLabel = mgLabel.gameObject;
 		Button gift = Btn ("GiftBtn", m, "GIFT", -80, -270, 150, 100);
 		On<Zenritro_ActionsForAllPrefabs> (gift, a => a.GiftAction).giftBox = gift.gameObject;
-		Video (Btn ("WatchVideoBtn", m, "FREE COINS", 80, -270, 150, 100), GTARewardType.videoRewardCoins);
+		LevelScene.Video (Btn ("WatchVideoBtn", m, "FREE COINS", 80, -270, 150, 100), GTARewardType.videoRewardCoins);
 		popupAdForEveryPage popupAd = On<popupAdForEveryPage> (Btn ("PopupAd", m, null, 240, -270, 150, 100), a => a.gotoPopupAd);
 		Img ("DownloadStrip", popupAd.transform, 0, -40, 150, 20);
 		GameObject editor = Make ("EditorTools", m, 0, -400, 400, 100);
@@ -118,7 +118,7 @@ public static class MenuScene
 		Btn ("Lives1Btn", l, "5 LIVES: 10 GEMS", 0, 200, 400, 90, () => lives.PurchaseLives (1));
 		Btn ("Lives2Btn", l, "10 LIVES: 20 GEMS", 0, 80, 400, 90, () => lives.PurchaseLives (2));
 		Btn ("LivesPackBtn", l, "LIVES PACK", 0, -40, 400, 90, () => lives.PurchaseLives (3));
-		Video (Btn ("WatchVideoLivesBtn", l, "FREE LIVES", 0, -160, 400, 90), GTARewardType.videorewardlives);
+		LevelScene.Video (Btn ("WatchVideoLivesBtn", l, "FREE LIVES", 0, -160, 400, 90), GTARewardType.videorewardlives);
 		Diamondpage diamonds = Img ("GemsPanel", c, 0, 1500, 640, 900).gameObject.AddComponent<Diamondpage> ();
 		diamonds.Diamondsvalues = new[] { 0, 50, 200 };
 		Transform g = diamonds.transform;
@@ -126,7 +126,7 @@ public static class MenuScene
 		Btn ("GemsPack1Btn", g, "50 GEMS", 0, 200, 400, 90, () => diamonds.PurchaseGems (0));
 		Btn ("GemsPack2Btn", g, "200 GEMS", 0, 80, 400, 90, () => diamonds.PurchaseGems (1));
 		Btn ("GemsTaskBtn", g, "FREE GEMS TASK", 0, -40, 400, 90, diamonds.PurchaseGemsFromTask);
-		Video (Btn ("WatchVideoGemsBtn", g, "FREE GEMS", 0, -160, 400, 90), GTARewardType.videorewarddiamonds);
+		LevelScene.Video (Btn ("WatchVideoGemsBtn", g, "FREE GEMS", 0, -160, 400, 90), GTARewardType.videorewarddiamonds);
 
 		// The popups (each hides itself on Awake, or starts hidden).
 		Image taskPopup = Img ("TaskPopup", c, 0, 0, 600, 700);
@@ -164,17 +164,7 @@ public static class MenuScene
 		Btn ("WatchDoubleBtn", watchPop.transform, "WATCH", 0, -100, 300, 90, watchPop.WatchAndEarnDouble);
 		Btn ("WatchPopCloseBtn", watchPop.transform, "X", 250, 200, 80, 80, watchPop.CloseMe);
 
-		// Touch particles, each hiding itself shortly after it shows.
-		Touchparticlehandler touches = Add<Touchparticlehandler> ("TouchParticles", c);
-		touches.Cam = cam;
-		touches.Particlehandler = new GameObject[5];
-		for (int i = 0; i < 5; i++) {
-			Image p = Img ("Particle", touches.transform, 0, 0, 40, 40);
-			p.raycastTarget = false;
-			p.gameObject.AddComponent<Disableit> ();
-			p.gameObject.SetActive (false);
-			touches.Particlehandler [i] = p.gameObject;
-		}
+		LevelScene.TouchParticles (c, cam);
 
 		// The canvas's last child, so MenuPage.Start (which makes the sound source) runs before NavigateButtons.Start.
 		NavigateButtons nav = Make ("Navigation", c).AddComponent<NavigateButtons> ();
@@ -321,12 +311,6 @@ public static class MenuScene
 		AudioSource s = owner.gameObject.AddComponent<AudioSource> ();
 		s.playOnAwake = false;
 		return s;
-	}
-
-	// A watch-video button rewarding the given type.
-	static void Video (Button b, GTARewardType type)
-	{
-		On<Zenritro_ActionsForAllPrefabs> (b, a => a.WatchVideo).thisVideoType = type;
 	}
 
 	// Adds T to the button's object and binds the click to one of its methods.

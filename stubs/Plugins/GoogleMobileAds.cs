@@ -12,11 +12,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
@@ -57,7 +53,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("Ad shown: rewarded video " + adUnitId);
             if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
             if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "reward", Amount = 1 });
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward ());
             if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
         }
     }

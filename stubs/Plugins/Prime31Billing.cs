@@ -24,10 +24,10 @@ namespace Prime31
 
     public class GoogleSkuInfo
     {
-        public string productId { get; set; }
-        public string price { get; set; }
-        public string priceCurrencyCode { get; set; }
-        public long priceAmountMicros { get; set; }
+        public string productId { get; }
+        public string price { get; }
+        public string priceCurrencyCode { get; }
+        public long priceAmountMicros { get; }
     }
 
     // The plug-in's object, which the device's answers reach on a later frame than the call.
