@@ -43,7 +43,8 @@ public static class ServerMain
                 TcpClient client;
                 try { client = listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(client, root));
+                // A thread of its own: a song sent at a slow pace holds no pool thread that the client needs.
+                new Thread(() => Handle(client, root)) { IsBackground = true }.Start();
             }
         });
         loop.IsBackground = true;
