@@ -144,7 +144,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Deg2Rad = (float)Math.PI / 180f;
-		public const float Rad2Deg = 180f / (float)Math.PI;
 
 		public static float Abs (float f) => Math.Abs (f);
 		public static float Min (float a, float b) => a < b ? a : b;
