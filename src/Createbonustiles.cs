@@ -36,7 +36,7 @@ public class Createbonustiles : MonoBehaviour
 		{
             GameObject obj = (GameObject)Instantiate(Tiletocrate);
 			obj.transform.localScale=Vector3.one;
-			obj.transform.parent=Tileparent.transform;
+			obj.transform.SetParent(Tileparent.transform, false);
             _Alltiles.Add(obj);
 			obj.name="Tile "+i;
 			obj.SetActive (true);
@@ -127,6 +127,7 @@ public class Createbonustiles : MonoBehaviour
         // Restores the parent's starting position and restarts the layout from local y 1280.
         Tileparent.transform.position = Initialpos;
         Previoussrandomsvalue = -1;
+        OffsetYvalue = 0;
         for (int i = 0; i < _Alltiles.Count; i++)
         {
             _Alltiles[i].SetActive(false);
@@ -147,7 +148,7 @@ public class Createbonustiles : MonoBehaviour
 			obj = _Alltiles[i].gameObject;
 			obj.transform.localScale=Vector3.one;
 			obj.transform.parent=Tileparent.transform;
-			_Alltiles.Add(obj);
+			if(!_Alltiles.Contains(obj))_Alltiles.Add(obj);
 			obj.name="Tile "+i;
 			obj.SetActive (true);
 			if(Previoussrandomsvalue<0)
@@ -168,7 +169,7 @@ public class Createbonustiles : MonoBehaviour
 		}
 	}
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {

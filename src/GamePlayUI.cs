@@ -291,7 +291,7 @@ public class GamePlayUI : MonoBehaviour
 		{
 			coolCount = 0;
 			coolPop.gameObject.SetActive(true);
-			coolPop.rectTransform.DOLocalJump(new Vector3(0f, 5f, 0f), 5f, 2, 2f).Rewind();
+			coolPop.rectTransform.DOLocalJump(new Vector3(0f, 5f, 0f), 5f, 2, 2f).Restart();
 			Invoke("hidecool", 1f);
 		}
 	}

@@ -26,17 +26,18 @@ public class LevelFailPage : MonoBehaviour {
     {
         black_Bg.gameObject.SetActive(false); 
         iTween.MoveTo(gameObject, iTween.Hash("y", yValue, "time", tValue, "islocal", true));
+        // Resetting stops ClosePage from repeating every frame and restarts the countdown.
+        timeLeft = 10;
     }
 	// Update is called once per frame
 	void Update () 
     {
-        // The countdown runs from the first frame this component is enabled, not from OpenPage,
-        // and nothing here resets it.
+        // The countdown runs from the first frame this component is enabled, not from OpenPage;
+        // ClosePage starts it again.
         timeLeft -= Time.deltaTime;
         if (timeLeft < 0)
         { 
 			print ("Game over...........");
-            // Once timeLeft is below zero, this call repeats on every later frame.
             ClosePage(1000,1f); 
         
         

@@ -24,9 +24,8 @@ public class Maincontroller : MonoBehaviour
             GameObject Go = GameObject.Instantiate(_Mainstripobj) as GameObject;
             Go.transform.localScale = Vector3.one;
             Go.transform.localPosition = Vector3.zero;
-            // Assigning parent keeps the world pose, so the zero position and unit scale set above
-            // become world values.
-            Go.transform.parent = _Parentobj.transform;
+            // Parented keeping the local pose, so the zero position and unit scale set above stay local.
+            Go.transform.SetParent(_Parentobj.transform, false);
             // _Mainstripobj must carry Mainstripdetails, otherwise this line throws.
             Go.GetComponent<Mainstripdetails>().Setdata(Userdata[i]);
             Go.SetActive(true);

@@ -54,7 +54,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		get {return currentTilesClickedCount;}
 		set {currentTilesClickedCount = value; GamePlayUI.mee.inGameCounter.text = ""+currentTilesClickedCount; GamePlayUI.mee.showCool();}
 	}
-	float previousPitch = 0;
+	float previousPitch = 1;
     public Button saveButton;
     public Image startTileForGamePlay;
     public Camera myUICam;
@@ -360,7 +360,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 			string newTime = jumptopart.ToString("0.00");
 			jumptopart -= 0.01f;
 			int searchIndexx = SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (newTime);
-			if (searchIndexx > 0) {
+			if (searchIndexx >= 0) {
 				currentPlayingTileIndex =  searchIndexx ;
 				tillHerePoolPlaced = currentPlayingTileIndex;
 				Debug.Log ("found testing jump tile="+newTime+" indexx="+searchIndexx);
@@ -478,7 +478,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 						}
 					}
 					if (GameConfigs2018.isTester) {
-						clickdots.PlaceDot (Input.mousePosition);
+						clickdots.PlaceDot (Input.GetTouch(i).position);
 					}
 				}
 			}

@@ -33,7 +33,7 @@ public class RenlatiaEditorAndSaver : MonoBehaviour {
     static void updateLocalSongFromServer()
     {
         finalFileWithPath = SongsServerUpdates.getFilePathOfThis(SoundsPage.currentPlayingSongUI.myData.songID + ".json");
-        finalFileToDownloadFromServer = SongsServerUpdates.getFilePathOfThis(SoundsPage.currentPlayingSongUI.myData.songID + ".json");
+        finalFileToDownloadFromServer = SoundsPage.s3link + SoundsPage.currentPlayingSongUI.myData.songID + ".json";
         if (File.Exists(finalFileWithPath))
         {
             File.Delete(finalFileWithPath);

@@ -35,6 +35,7 @@ public class RenlatiaScreenShotShare : MonoBehaviour {
 
         // Encode texture into PNG
         byte[] bytes = tex.EncodeToPNG();
+        Destroy(tex);
 
         // Create a Web Form
         WWWForm form = new WWWForm();

@@ -35,6 +35,7 @@ public class Tilecreator : MonoBehaviour {
 
 		if(Input.GetMouseButtonUp(0)){
 			Tempobj=null;
+			scaleit=false;
 			CancelInvoke("scalenow");
 		}
 

@@ -107,7 +107,8 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 	public void onClickThis()
 	{
 		if (ZenritroGameAudioSource.ISEditorMode) {
-			if (RenlatiaCanvasPlayArea.splitMode) {
+			// The song's last tile has no next time to split towards.
+			if (RenlatiaCanvasPlayArea.splitMode && SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (icreatedAt.ToString ("0.00")) < SoundsPage.currentPlayingSongUI.myData.allTimes.Count - 1) {
 				
 				RenlatiaTileCreateArea.correctionIndex=SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf( icreatedAt.ToString ("0.00"))+1;
 

@@ -20,6 +20,9 @@ public class clickdots : MonoBehaviour {
 		}
 		myrect = GetComponent<RectTransform> ();
 	}
+	void OnDestroy () {
+		myClickDots.Remove (this);
+	}
 	/// <summary>
 	/// Moves the dot with the lowest myIndex, the one placed longest ago, so a fixed set of dots
 	/// cycles. Needs at least one registered dot.

@@ -129,6 +129,18 @@ public class LevelRulesTests : PlayerTest
 		Assert.Equal ("2", Text ("InGameCounter"));
 	}
 
+	// A tester's tap places one of the level's click dots, also after the level is loaded again.
+	[Fact]
+	public void TesterTapsPlaceAClickDotAfterAReload ()
+	{
+		GameConfigs2018.isTester = true;
+		OpenLevel ();
+		Do ("load Level 1");
+		Until (() => UnityEngine.Object.FindObjectsOfType<clickdots> ().Length == 5);
+		Do ("tap StartTile");
+		Assert.Contains (UnityEngine.Object.FindObjectsOfType<clickdots> (), d => d.transform.localPosition.y != 0);
+	}
+
 	// A tile of 700 px or more (here 1111) becomes a draggable long tile; 666 px stays plain.
 	[Fact]
 	public void OnlyTilesOf700PxOrMoreAreLong ()
@@ -209,6 +221,24 @@ public class LevelRulesTests : PlayerTest
 		Assert.Equal (new[] { "1.00", "2.00", "2.50", "3.00" }, Times);
 		Assert.False (Shown ("1.50"));
 		Assert.True (Tile ("1.00").IsDragable);
+	}
+
+	// Editor, at the song's last tile: Ctrl+tap on it splits nothing, Shift+taps up to it then Z merge nothing.
+	[Fact]
+	public void EditorLeavesTheLastTileWhole ()
+	{
+		OpenEditor ();
+		SeekTo (2.5f);
+		Do ("key LeftControl down");
+		Tap ("tap", Spot (Tile ("3.00")));
+		Do ("key LeftControl up");
+		Do ("key LeftShift down");
+		Tap ("tap", Spot (Tile ("2.50")));
+		Tap ("tap", Spot (Tile ("3.00")));
+		Do ("key Z");
+		Do ("key LeftShift up");
+		Assert.Equal (new[] { "1.00", "1.50", "2.00", "2.50", "3.00" }, Times);
+		Assert.DoesNotContain ("OutOfRange", Printed);
 	}
 
 	// Editor, X+tap deletes a tile; the save button writes the layout to the data folder.

@@ -35,6 +35,21 @@ public class OtherJobsTests : PlayerTest
 		Assert.True (tile.activeSelf);
 	}
 
+	// Strips and bonus tiles made under a scaled parent keep unit scale there.
+	[Fact]
+	public void StripsAndBonusTilesKeepUnitScaleUnderAScaledParent ()
+	{
+		Load ();
+		Transform users = GameObject.Find ("UserList").transform, stack = GameObject.Find ("BonusTileStack").transform;
+		users.localScale = stack.localScale = new Vector3 (0.5f, 0.5f, 1);
+		UnityEngine.Object.Instantiate (GameObject.Find ("UserStrips"));
+		UnityEngine.Object.Instantiate (GameObject.Find ("BonusTiles"));
+		Run (0.1f);
+		Assert.Equal (20, users.childCount);
+		Assert.Equal (40, stack.childCount);
+		Assert.All (users.GetComponentsInChildren<Mainstripdetails> ().Select (s => s.transform).Concat (stack.GetComponentsInChildren<Bonustilebehaviour> ().Select (t => t.transform)), t => Assert.Equal (1, t.localScale.x));
+	}
+
 	// Job 22: ten users with name and picture; the toggle reports its state.
 	[Fact]
 	public void UserStripsListTenUsersAndReportTheToggle ()
@@ -103,7 +118,7 @@ public class OtherJobsTests : PlayerTest
 	}
 
 	// Job 27: touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
-	// both countdown panels close after 10 s, the kept object survives a scene load.
+	// both countdown panels close after 10 s (the fail panel opens again after that), the kept object survives a scene load.
 	[Fact]
 	public void TimersHideParticlesCycleTextAndCloseCountdowns ()
 	{
@@ -121,6 +136,10 @@ public class OtherJobsTests : PlayerTest
 		Run (8.5f);
 		Assert.False (Shown ("LevelFailBlackBg"));
 		Assert.False (Shown ("ContinueBlackBg"));
+		Do ("send LevelFailCountdown OpenPage");
+		Run (1);
+		Assert.True (Shown ("LevelFailBlackBg"));
+		Assert.Equal (0, GameObject.Find ("LevelFailCountdown").transform.localPosition.y);
 		Do ("load MenuPage");
 		Run (0.5f);
 		Assert.True (Shown ("KeptObject"));

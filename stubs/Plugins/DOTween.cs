@@ -24,11 +24,12 @@ namespace DG.Tweening
 
     public static class TweenExtensions
     {
-        // Rewinds to the start and pauses; nothing here plays it again, so it leaves the runner.
-        public static void Rewind(this Tween t)
+        // Back to the start, and playing from there.
+        public static void Restart(this Tween t)
         {
             if (t.started) t.apply(0f);
-            TweenRunner.tweens.Remove(t);
+            t.elapsed = 0f;
+            if (!TweenRunner.tweens.Contains(t)) TweenRunner.tweens.Add(t);
         }
     }
 
