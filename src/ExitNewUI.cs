@@ -202,6 +202,7 @@ public class ExitNewUI : MonoBehaviour
         {
             Debug.Log("Not Loaded.." + imgg+" reson="+ww.error);
         }
+        ww.Dispose();
     }
 
     #endregion

@@ -183,8 +183,8 @@ public class SoundsPage : MonoBehaviour {
 	{
 		if(!SongsServerUpdates.webClient.IsBusy){
 			// The target is clamped to the song count, e.g. 10 with 6 songs becomes 6.
-			if(tillToHere>allSongsUI.Count)
-				tillToHere=allSongsUI.Count;
+			if(tillToHere>allSongsUIKeys.Length)
+				tillToHere=allSongsUIKeys.Length;
 			
 			SongsServerUpdates.downLoadTillHere=tillToHere;
 			Debug.LogError("downLoadTillHere="+SongsServerUpdates.downLoadTillHere);
@@ -193,12 +193,12 @@ public class SoundsPage : MonoBehaviour {
 			SongsServerUpdates.updateLocalSongFromServer(SoundsPage.allSongsUI[SoundsPage.allSongsUIKeys[0]]);
 		}else{
 			Debug.LogError("something already downloading..!");
-			if(tillToHere>allSongsUI.Count)
-				tillToHere=allSongsUI.Count;
+			if(tillToHere>allSongsUIKeys.Length)
+				tillToHere=allSongsUIKeys.Length;
 			
 			SongsServerUpdates.downLoadTillHere=tillToHere;
-			// While busy, the running download is left alone; only its target and counter move.
-			SongsServerUpdates.counterForDownload=tillToHere-2;
+			// While busy, the running download is left alone; the counter only moves back to a lower target.
+			SongsServerUpdates.counterForDownload=Mathf.Min(SongsServerUpdates.counterForDownload,tillToHere-2);
 		}
 	}
 	IEnumerator downloadJson(string _songID)

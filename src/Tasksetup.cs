@@ -103,6 +103,8 @@ public class Tasksetup : MonoBehaviour {
 		{
 			headingTxt_L.text = "Task to complete.";
 			keywordOfTask_L.text = PlayerPrefs.GetString("keywordtask");
+			checkStatus_L.gameObject.SetActive(true);
+			noTask_L.gameObject.SetActive(false);
 			checkStatus_L.GetComponentInChildren<Text>().text = "Go to PlayStore";
 		}
 
@@ -121,6 +123,8 @@ public class Tasksetup : MonoBehaviour {
 		// "3"; fewer than four parts are rejected and extra parts are ignored.
 		if(keyy.Split('_').Length>3)
 		{
+			// A task for another game starts over.
+			if(PlayerPrefs.GetString("currentgameid")!=keyy.Split('_')[0])PlayerPrefs.SetString("status2018",string.Empty);
 			PlayerPrefs.SetString("currentgameid",keyy.Split('_')[0]);
 			PlayerPrefs.SetString("taskreward",keyy.Split('_')[1]);
 			PlayerPrefs.SetString("mytextfortask",keyy.Split('_')[2]);

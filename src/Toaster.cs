@@ -27,6 +27,7 @@ public class Toaster : MonoBehaviour {
 			mee.toastTxt.text = msg;
 			mee.toastObj.gameObject.SetActive(true);
 			// Hidden three seconds after showing.
+			mee.CancelInvoke("hideMe");
 			mee.Invoke("hideMe",3f);
 		}else{
 			Debug.Log("toast="+msg);

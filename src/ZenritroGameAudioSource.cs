@@ -20,8 +20,9 @@ public class ZenritroGameAudioSource : MonoBehaviour
         if (mee != null && mee != this)
         {
             Zenritro_Utils2018.jarToast("Duplicate Sounds####");
+            Destroy(gameObject);
+            return;
         }
-        // The newest instance always takes over mee, even after the duplicate toast.
         mee = this;
         // Kept across scene loads so the same sources stay reachable from the play scene.
         DontDestroyOnLoad(this.gameObject);
@@ -59,6 +60,8 @@ public class ZenritroGameAudioSource : MonoBehaviour
 
     public static void playBGSound()
     {
+        // A fade-out still under way would stop the music it started again.
+        mee.bgsound.DOKill();
         mee.bgsound.time = 0.1f;
         mee.bgsound.Play();
         // Loop is set after Play; the background track repeats until stopBGSound.

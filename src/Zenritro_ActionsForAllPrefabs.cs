@@ -96,7 +96,9 @@ public class Zenritro_ActionsForAllPrefabs : MonoBehaviour
 
 		if (Reporter.mee != null && Reporter.mee.show) {
 			Zenritro_Utils2018.jarToast ("testing Video Done", false, false);
-			GamePlayUI.mee.Resumegamenow ();
+			if (GamePlayUI.mee != null) {
+				GamePlayUI.mee.Resumegamenow ();
+			}
 			return;
 		}
 		else

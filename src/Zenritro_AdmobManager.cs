@@ -112,6 +112,9 @@ public class Zenritro_AdmobManager : MonoBehaviour {
 
 	public static void LoadFullScreenAd()
 	{
+		if (mee.interstitial != null) {
+			mee.interstitial.Destroy ();
+		}
 		mee.interstitial = new InterstitialAd (adMobID);
 		mee.interstitial.LoadAd(new AdRequest.Builder().Build());
 		Zenritro_Utils2018.jarToast ("admob requested.",true,false);

@@ -8,6 +8,12 @@ using UnityEngine.UI;
 
 public class Zenritro_Utils
 {
+    // JsonUtility saves an object's fields only, so a list is saved inside one.
+    [Serializable]
+    class SavedArray<T>
+    {
+        public List<T> items = new List<T>();
+    }
 
     /// <summary>
     /// Reads a string list saved as JSON under arrayName in PlayerPrefs. A missing key or an empty
@@ -28,7 +34,7 @@ public class Zenritro_Utils
         }
         else
         {
-            myArray = JsonUtility.FromJson<List<string>>(json);
+            myArray = JsonUtility.FromJson<SavedArray<string>>(json).items;
         }
         return myArray;
     }
@@ -40,7 +46,7 @@ public class Zenritro_Utils
         if (!myArray.Contains(item))
         {
             myArray.Add(item);
-            string json = JsonUtility.ToJson(myArray, true);
+            string json = JsonUtility.ToJson(new SavedArray<string> { items = myArray }, true);
             PlayerPrefs.SetString(arrayName, json);
         }
     }//end func
@@ -52,7 +58,7 @@ public class Zenritro_Utils
     {
         List<int> myArray = getFromSavedArray(arrayName, item);
         myArray.Add(item);
-        string json = JsonUtility.ToJson(myArray, true);
+        string json = JsonUtility.ToJson(new SavedArray<int> { items = myArray }, true);
         PlayerPrefs.SetString(arrayName, json);
     }
 
@@ -74,7 +80,7 @@ public class Zenritro_Utils
         }
         else
         {
-            myArray = JsonUtility.FromJson<List<int>>(json);
+            myArray = JsonUtility.FromJson<SavedArray<int>>(json).items;
         }
         return myArray;
     }

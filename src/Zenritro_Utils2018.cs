@@ -144,11 +144,11 @@ public class Zenritro_Utils2018 : MonoBehaviour
         }
         else
         {
-            mee.StartCoroutine(CheckConnection(hostt));
+            mee.StartCoroutine(CheckConnection(hostt, callbackk));
         }
     }
 
-    static IEnumerator CheckConnection(string hostt)
+    static IEnumerator CheckConnection(string hostt, OnInternet callbackk)
     {
         float startTime = Time.timeSinceLevelLoad;
         Ping ping;
@@ -164,19 +164,19 @@ public class Zenritro_Utils2018 : MonoBehaviour
         while (true)
         {
             Debug.Log("Checking network...");
-            if (ping.isDone)
+            if (ping.isDone && ping.time >= 0)
             {
                 Debug.Log("Network available.");
-                if (myCurrentCallBAck != null)
-                    myCurrentCallBAck(true);
+                if (callbackk != null)
+                    callbackk(true);
                 break;
             }
 
             if (Time.timeSinceLevelLoad - startTime > 2f)
             {
                 //----- passed time is more than 2 seconds
-                if (myCurrentCallBAck != null)
-                    myCurrentCallBAck(false);
+                if (callbackk != null)
+                    callbackk(false);
                 break;
             }
             yield return new WaitForEndOfFrame();

@@ -19,7 +19,9 @@ public class popupAdForEveryPage : MonoBehaviour
 		
 		myBtn=GetComponent<Button>();
 		myImg=GetComponent<Image>();
-		downloadStrip=GetComponentInChildren<Image>().gameObject;
+		// The strip is the first Image below this one's own.
+		Image[] images=GetComponentsInChildren<Image>();
+		downloadStrip=images.Length>1?images[1].gameObject:null;
 	
 	}
 	

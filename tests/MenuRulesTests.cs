@@ -82,8 +82,9 @@ public class MenuRulesTests : MenuTest
 		Assert.Equal ("com.example.othergame", PlayerPrefs.GetString ("currentgameid"));
 	}
 
+	// No task, then a new one after an earlier task was completed: the popup offers the new one.
 	[Fact]
-	public void TaskPopupWithoutATaskSaysSo ()
+	public void TaskPopupWithoutATaskSaysSoAndOffersTheNextOne ()
 	{
 		ConfigLoaded ();
 		PlayerPrefs.SetString ("taskreward", "no");
@@ -91,6 +92,26 @@ public class MenuRulesTests : MenuTest
 		Tap ("TaskInstallBtn");
 		Assert.Equal ("No Task to complete at this time.", Text ("TaskHeading"));
 		Assert.False (Shown ("TaskCheckBtn"));
+		Tap ("TaskCloseBtn");
+		PlayerPrefs.SetString ("status2018", "completed");
+		Tasksetup.setMyTaskKey ("com.example.newgame_3_Get it_New Games");
+		Tap ("TaskInstallBtn");
+		Assert.Equal ("Task to complete.", Text ("TaskHeading"));
+		Assert.True (Shown ("TaskCheckBtn"));
+		Assert.False (Shown ("NoTask"));
+	}
+
+	// The page ad without its image stays, unclickable; only its download strip hides.
+	[Fact]
+	public void PageAdWithoutItsImageHidesOnlyItsStrip ()
+	{
+		ConfigLoaded ();
+		GameConfigs2018.popupAdImg = null;
+		Do ("load MenuPage");
+		Run (0.5f);
+		Assert.True (Shown ("PopupAd"));
+		Assert.False (Find<Button> ("PopupAd").interactable);
+		Assert.False (Shown ("DownloadStrip"));
 	}
 
 	[Fact]

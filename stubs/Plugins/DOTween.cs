@@ -44,6 +44,12 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        // Stops the target's tweens where they are, without their onComplete.
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return TweenRunner.tweens.RemoveAll(t => t.target == target);
+        }
+
         public static Tweener DOFade(this AudioSource target, float endValue, float duration)
         {
             float from = 0f;

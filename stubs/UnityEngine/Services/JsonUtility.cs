@@ -32,8 +32,10 @@ namespace UnityEngine
 
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new FieldsOnly() };
 
+        // A list or array itself has no serialized fields: as in Unity, it is written as an empty object.
         public static string ToJson(object obj, bool prettyPrint = false)
         {
+            if (obj is System.Collections.ICollection) return "{}";
             return obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
         }
 

@@ -133,6 +133,7 @@ namespace UnityEngine
     public sealed class Ping
     {
         volatile bool done;
+        volatile int ms = -1;
 
         // Done when the port the address is mapped to accepts a TCP connection; never done otherwise.
         public Ping(string address)
@@ -144,9 +145,11 @@ namespace UnityEngine
             {
                 try
                 {
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
                     using (var tcp = new TcpClient())
                     {
                         tcp.Connect(hostPort[0], int.Parse(hostPort[1]));
+                        ms = (int)clock.ElapsedMilliseconds;
                         done = true;
                     }
                 }
@@ -155,5 +158,8 @@ namespace UnityEngine
         }
 
         public bool isDone => done;
+
+        // Milliseconds to connect, once done; -1 until then.
+        public int time => ms;
     }
 }
