@@ -45,7 +45,7 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         // Stops the target's tweens where they are, without their onComplete.
-        public static int DOKill(this Component target, bool complete = false)
+        public static int DOKill(this Component target)
         {
             return TweenRunner.tweens.RemoveAll(t => t.target == target);
         }
