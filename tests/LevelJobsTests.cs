@@ -83,7 +83,7 @@ public abstract class PlayerTest : GameTest
 
 public class LevelJobsTests : PlayerTest
 {
-	// Job 18: three loops at rising pitch, each a star; four taps and a held long tile's 3 bonus points
+	// Three loops at rising pitch, each a star; four taps and a held long tile's 3 bonus points
 	// a loop; the complete page, the next level unlocked, back to the songs.
 	[Fact]
 	public void PlayingAllThreeLoopsCompletesTheLevel ()
@@ -105,7 +105,7 @@ public class LevelJobsTests : PlayerTest
 		Assert.True (Shown ("SoundsPage"));
 	}
 
-	// Job 19: a tile passing the line shocks and rewinds; the retry popup counts five ticks, then the fail page.
+	// A tile passing the line shocks and rewinds; the retry popup counts five ticks, then the fail page.
 	[Fact]
 	public void AMissedTileLeadsToTheFailPage ()
 	{
@@ -122,7 +122,7 @@ public class LevelJobsTests : PlayerTest
 		Assert.Equal ("2", Text ("FailBest"));
 	}
 
-	// Job 20: gems buy a resume and the next tap plays on; Escape pauses behind the popup, its resume plays again.
+	// Gems buy a resume and the next tap plays on; Escape pauses behind the popup, its resume plays again.
 	[Fact]
 	public void GemsResumeAndEscapePauses ()
 	{

@@ -44,7 +44,7 @@ public abstract class MenuTest : GameTest
 public class MenuJobsTests : MenuTest
 {
 	[Fact]
-	public void Job01_StartSeedsGemsAndLevelAndNamesTheFirstSong ()
+	public void StartSeedsGemsAndLevelAndNamesTheFirstSong ()
 	{
 		Run (1);
 		Assert.Equal (20, Gems);
@@ -56,7 +56,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job02_NavigationSlidesPagesAndPanels ()
+	public void NavigationSlidesPagesAndPanels ()
 	{
 		Tap ("SettingsBtn", 1.2f);
 		Assert.Equal (0, SettingPage.mee.transform.localPosition.x);
@@ -81,7 +81,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job03_CatalogueRefreshRebuildsTheRows ()
+	public void CatalogueRefreshRebuildsTheRows ()
 	{
 		CatalogueRefreshed ();
 		Until (() => PlayerPrefs.GetString ("tune2dv") == "2");
@@ -99,7 +99,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job04_TheUnlockedSongDownloadsToTheDataFolder ()
+	public void TheUnlockedSongDownloadsToTheDataFolder ()
 	{
 		Text progress = Row ("tune1").transform.Find ("ProgressBarBg").Find ("ProgressTxt").GetComponent<Text> ();
 		Until (() => Regex.IsMatch (progress.text, "ownloading|b/s"));
@@ -113,7 +113,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job05_LockedRowAsksToBuyAndShareUnlocksItsSong ()
+	public void LockedRowAsksToBuyAndShareUnlocksItsSong ()
 	{
 		CatalogueRefreshed ();
 		Tap ("SongsBtn", 1.2f);
@@ -127,7 +127,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job06_StoreSellsLivesForGemsAndProductsThroughBilling ()
+	public void StoreSellsLivesForGemsAndProductsThroughBilling ()
 	{
 		Tap ("LivesBtn", 1.2f);
 		Tap ("Lives1Btn");
@@ -145,7 +145,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job07_WatchVideoRewardsCoinsThenDoubleCoins ()
+	public void WatchVideoRewardsCoinsThenDoubleCoins ()
 	{
 		Tap ("WatchVideoBtn");
 		Assert.Equal (30, Gems);
@@ -156,7 +156,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job08_InterstitialOnTheMenuUntilAdsAreRemoved ()
+	public void InterstitialOnTheMenuUntilAdsAreRemoved ()
 	{
 		Do ("load MenuPage");
 		Run (0.5f);
@@ -168,7 +168,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job09_RemoteConfigFeedsTheMenu ()
+	public void RemoteConfigFeedsTheMenu ()
 	{
 		ConfigLoaded ();
 		Until (() => GameConfigs2018.mee.exitAdMee.allExitImagesAndlinks.Count == 2);
@@ -180,7 +180,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job10_InstallTaskGoesFromStoreSearchToReward ()
+	public void InstallTaskGoesFromStoreSearchToReward ()
 	{
 		ConfigLoaded ();
 		Tap ("TaskBtn", 1.2f);
@@ -200,7 +200,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job11_SocialRewardsGiftRateAndShare ()
+	public void SocialRewardsGiftRateAndShare ()
 	{
 		Tap ("GiftBtn");
 		Assert.Equal (GameConfigs2018.discountMessage, Text ("GiftMessage"));
@@ -220,7 +220,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job12_QuitPopupMoreGamesAndPageAd ()
+	public void QuitPopupMoreGamesAndPageAd ()
 	{
 		ConfigLoaded ();
 		Until (() => GameConfigs2018.mee.exitAdMee.allExitImagesAndlinks.Count == 2);
@@ -240,7 +240,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job13_PromoCodeIsAskedCheckedAndRewarded ()
+	public void PromoCodeIsAskedCheckedAndRewarded ()
 	{
 		CatalogueRefreshed ();
 		Tap ("SettingsBtn", 1.2f);
@@ -253,7 +253,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job14_PlayGamesSignInOutScoresAndAchievements ()
+	public void PlayGamesSignInOutScoresAndAchievements ()
 	{
 		Tap ("SettingsBtn", 2.2f);
 		Assert.Equal ("Sign Out", Text ("SignInBtn/Text"));
@@ -274,7 +274,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job15_FacebookAndPushStartAndAnswer ()
+	public void FacebookAndPushStartAndAnswer ()
 	{
 		Assert.Contains ("FB.ActivateApp", Printed);
 		Tap ("SettingsBtn", 1.2f);
@@ -294,7 +294,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job16_InternetCheckJavaHashAndNotifications ()
+	public void InternetCheckJavaHashAndNotifications ()
 	{
 		Until (() => Printed.Contains ("Network available.") && Printed.Contains ("1473490364"));
 		Assert.True (Zenritro_Utils2018.isInternetReachonMainThread);
@@ -306,7 +306,7 @@ public class MenuJobsTests : MenuTest
 	}
 
 	[Fact]
-	public void Job17_EditorRecordsASongWithoutDataAndSavesItsLayout ()
+	public void EditorRecordsASongWithoutDataAndSavesItsLayout ()
 	{
 		Until (() => PlayerPrefs.GetString ("tune1sv") == "2");
 		Tap ("EditorToggle");

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 21-27: the example's third scene, "Others", loaded from the menu.
+// The example's third scene, "Others", loaded from the menu.
 public class OtherJobsTests : PlayerTest
 {
 	void Load ()
@@ -14,7 +14,7 @@ public class OtherJobsTests : PlayerTest
 		Run (0.5f);
 	}
 
-	// Job 21: 20 tiles in lanes; a press fades one and a hold drains its overlay; it resets 3 s later; Space lays them out again.
+	// 20 tiles in lanes; a press fades one and a hold drains its overlay; it resets 3 s later; Space lays them out again.
 	[Fact]
 	public void BonusTilesFadeDrainResetAndLayOutAgain ()
 	{
@@ -50,7 +50,7 @@ public class OtherJobsTests : PlayerTest
 		Assert.All (users.GetComponentsInChildren<Mainstripdetails> ().Select (s => s.transform).Concat (stack.GetComponentsInChildren<Bonustilebehaviour> ().Select (t => t.transform)), t => Assert.Equal (1, t.localScale.x));
 	}
 
-	// Job 22: ten users with name and picture; the toggle reports its state.
+	// Ten users with name and picture; the toggle reports its state.
 	[Fact]
 	public void UserStripsListTenUsersAndReportTheToggle ()
 	{
@@ -61,7 +61,7 @@ public class OtherJobsTests : PlayerTest
 		Assert.Contains ("Toggle True", Printed);
 	}
 
-	// Job 23: a press creates a tile at the height the timer reached; holding grows it.
+	// A press creates a tile at the height the timer reached; holding grows it.
 	[Fact]
 	public void TileCreatorPlacesATimedTileThatGrowsWhileHeld ()
 	{
@@ -75,7 +75,7 @@ public class OtherJobsTests : PlayerTest
 		Assert.InRange (tile.localScale.y, 8, 14);
 	}
 
-	// Job 24: the runway moves on; the spare theme is placed in front of the other.
+	// The runway moves on; the spare theme is placed in front of the other.
 	[Fact]
 	public void RunwayMovesAndRecyclesATheme ()
 	{
@@ -85,7 +85,7 @@ public class OtherJobsTests : PlayerTest
 		Assert.Equal (100, GameObject.Find ("Theme1").transform.position.z - GameObject.Find ("Theme2").transform.position.z, 1);
 	}
 
-	// Job 25: meshes combined, the hover texture, the loudness meter, the test song.
+	// Meshes combined, the hover texture, the loudness meter, the test song.
 	[Fact]
 	public void MeshesCombineHoverSwapsTextureMeterHearsTestSongPlays ()
 	{
@@ -103,7 +103,7 @@ public class OtherJobsTests : PlayerTest
 		Assert.InRange (GameObject.Find ("TestSong").GetComponent<AudioSource> ().time, 0.4f, 0.7f);
 	}
 
-	// Job 26: the splash movie plays; the asset bundle's main asset is made; the screenshot is uploaded, then deleted.
+	// The splash movie plays; the asset bundle's main asset is made; the screenshot is uploaded, then deleted.
 	[Fact]
 	public void SplashBundleAndScreenshotUploadAndDelete ()
 	{
@@ -117,7 +117,7 @@ public class OtherJobsTests : PlayerTest
 		Until (() => !File.Exists (shot));
 	}
 
-	// Job 27: touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
+	// Touch particles hide themselves, the loading overlay hides on load, the loading text cycles,
 	// both countdown panels close after 10 s (the fail panel opens again after that), the kept object survives a scene load.
 	[Fact]
 	public void TimersHideParticlesCycleTextAndCloseCountdowns ()
