@@ -15,10 +15,10 @@ public class Createbonustiles : MonoBehaviour
     /// Tile heights, picked by a tile's Indexvalue; half-heights set the spacing between
     /// neighbours.
     /// </summary>
-    int[] Tilescalevaues = { 320, 640, 960, 1280 };
+    int[] Tilescalevalues = { 320, 640, 960, 1280 };
     int[] Xposvalues = { -270, -90, 90, 270 };
     float OffsetYvalue;
-    int Previoussrandomsvalue = -1;
+    int Previousrandomvalue = -1;
     int PreviousrandomnumXvalue=-1;
     Vector3 Initialpos;
     public float Speed = 500;
@@ -41,16 +41,16 @@ public class Createbonustiles : MonoBehaviour
 			obj.name="Tile "+i;
 			obj.SetActive (true);
 			// The first tile adds no offset, so it stays at the starting y.
-			if(Previoussrandomsvalue<0)
+			if(Previousrandomvalue<0)
 			{
-                Previoussrandomsvalue = Randomnum;   //This value need set randomly for the initial
+                Previousrandomvalue = Randomnum;   //This value need set randomly for the initial
                 PreviousrandomnumXvalue = Random.Range(0, Xposvalues.Length);
             }
 			else
 			{
 			   // The gap is half of each height, e.g. 320 then 640 gives 160 + 320 = 480.
-			   OffsetYvalue=Tilescalevaues[Previoussrandomsvalue]/2+Tilescalevaues[ Randomnum]/2;
-                 Previoussrandomsvalue = Randomnum;
+			   OffsetYvalue=Tilescalevalues[Previousrandomvalue]/2+Tilescalevalues[ Randomnum]/2;
+                 Previousrandomvalue = Randomnum;
             }
 
             pos.x = Xposvalues[Getrandomnumber(PreviousrandomnumXvalue)];
@@ -83,7 +83,7 @@ public class Createbonustiles : MonoBehaviour
         Tempobj = _Alltiles[Indexvalue];
 
         // Half of that tile's height, e.g. 640 gives 320.
-        Leasttilepos=Tilescalevaues[_Alltiles[Indexvalue].GetComponent<Bonustilebehaviour>().Indexvalue] / 2;
+        Leasttilepos=Tilescalevalues[_Alltiles[Indexvalue].GetComponent<Bonustilebehaviour>().Indexvalue] / 2;
 
         if (Tempobj.GetComponent<UnityEngine.UI.Image>())
         {
@@ -115,8 +115,8 @@ public class Createbonustiles : MonoBehaviour
         Objtween.transform.parent =Tileparent.transform;
         Objtween.transform.localScale = Vector3.one;
         Objtween.SetActive(true);
-        OffsetYvalue = Tilescalevaues[Previoussrandomsvalue] / 2 + Tilescalevaues[Randomnum] / 2;
-        Previoussrandomsvalue = Randomnum;
+        OffsetYvalue = Tilescalevalues[Previousrandomvalue] / 2 + Tilescalevalues[Randomnum] / 2;
+        Previousrandomvalue = Randomnum;
         pos.x = Xposvalues[Getrandomnumber(PreviousrandomnumXvalue)];
         pos.y += OffsetYvalue;
         Objtween.transform.localPosition = pos;
@@ -126,7 +126,7 @@ public class Createbonustiles : MonoBehaviour
     {
         // Restores the parent's starting position and restarts the layout from local y 1280.
         Tileparent.transform.position = Initialpos;
-        Previoussrandomsvalue = -1;
+        Previousrandomvalue = -1;
         OffsetYvalue = 0;
         for (int i = 0; i < _Alltiles.Count; i++)
         {
@@ -151,15 +151,15 @@ public class Createbonustiles : MonoBehaviour
 			if(!_Alltiles.Contains(obj))_Alltiles.Add(obj);
 			obj.name="Tile "+i;
 			obj.SetActive (true);
-			if(Previoussrandomsvalue<0)
+			if(Previousrandomvalue<0)
 			{
-				Previoussrandomsvalue = Randomnum;   //This value need set randomly for the initial
+				Previousrandomvalue = Randomnum;   //This value need set randomly for the initial
 				PreviousrandomnumXvalue = Random.Range(0, Xposvalues.Length);
 			}
 			else
 			{
-				OffsetYvalue=Tilescalevaues[Previoussrandomsvalue]/2+Tilescalevaues[ Randomnum]/2;
-				Previoussrandomsvalue = Randomnum;
+				OffsetYvalue=Tilescalevalues[Previousrandomvalue]/2+Tilescalevalues[ Randomnum]/2;
+				Previousrandomvalue = Randomnum;
 			}
 			
 			pos.x = Xposvalues[Getrandomnumber(PreviousrandomnumXvalue)];

@@ -188,21 +188,21 @@ public class ExitNewUI : MonoBehaviour
         }
     }
 
-    IEnumerator LoadImageForPopup(string imgg, string linkto)
+    IEnumerator LoadImageForPopup(string imageUrl, string linkto)
     {
-        WWW ww = new WWW(imgg);
-        yield return ww;
-        if (ww.error == null)
+        WWW www = new WWW(imageUrl);
+        yield return www;
+        if (www.error == null)
         {
-            allExitImagesAndlinks.Add(new exitImageDetails(Sprite.Create(ww.texture, new Rect(0, 0, ww.texture.width, ww.texture.height), new Vector2(0, 0)), linkto));
+            allExitImagesAndlinks.Add(new exitImageDetails(Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0)), linkto));
             
 			Debug.Log("all Images in exitimages=" + allExitImagesAndlinks.Count+" linkto="+linkto);
         }
         else
         {
-            Debug.Log("Not Loaded.." + imgg+" reson="+ww.error);
+            Debug.Log("Not Loaded.." + imageUrl+" reson="+www.error);
         }
-        ww.Dispose();
+        www.Dispose();
     }
 
     #endregion
@@ -229,9 +229,9 @@ public class exitImageDetails
 {
     public Sprite myImg;
     public string myLink;
-    public exitImageDetails(Sprite mg, string linkk)
+    public exitImageDetails(Sprite img, string link)
     {
-        myImg = mg;
-        myLink = linkk;
+        myImg = img;
+        myLink = link;
     }
 }

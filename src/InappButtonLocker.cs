@@ -69,24 +69,24 @@ public class InappButtonLocker : MonoBehaviour
 	}
 
 	public static	void lockMyButton(String thisInAppBought){
-		for (int ss = 0; ss < AllInappButtons.Count; ss++) {
-			if (AllInappButtons [ss] != null && AllInappButtons [ss].thisButton != null) {
-				if (AllInappButtons [ss].priceText != null) {
-					AllInappButtons [ss].priceText.text = PlayerPrefs.GetString (AllInappButtons [ss].myinappID, "BUY");
+		for (int i = 0; i < AllInappButtons.Count; i++) {
+			if (AllInappButtons [i] != null && AllInappButtons [i].thisButton != null) {
+				if (AllInappButtons [i].priceText != null) {
+					AllInappButtons [i].priceText.text = PlayerPrefs.GetString (AllInappButtons [i].myinappID, "BUY");
 
 				}
 
 				// Every listed button's price text is refreshed, but only the one-time product
 				// whose ID matches the bought one is locked.
-				if(PlayerPrefs.HasKey(AllInappButtons [ss].myinappID+"onetime"))
-					if(AllInappButtons [ss].myinappID!=String.Empty)
-						if (AllInappButtons [ss].myinappID == thisInAppBought) {
-							AllInappButtons [ss].thisButton.interactable = false;
-							Debug.Log ("Locked my Button=" + AllInappButtons [ss].gameObject.name + " buttonName=" + AllInappButtons [ss].thisButton.name);
+				if(PlayerPrefs.HasKey(AllInappButtons [i].myinappID+"onetime"))
+					if(AllInappButtons [i].myinappID!=String.Empty)
+						if (AllInappButtons [i].myinappID == thisInAppBought) {
+							AllInappButtons [i].thisButton.interactable = false;
+							Debug.Log ("Locked my Button=" + AllInappButtons [i].gameObject.name + " buttonName=" + AllInappButtons [i].thisButton.name);
 					}
 
 			} else {
-				Debug.Log ("mee="+AllInappButtons[ss]);
+				Debug.Log ("mee="+AllInappButtons[i]);
 			}
 		}
 	}

@@ -89,9 +89,9 @@ public class PellatoSongDataUI : MonoBehaviour
             SoundsPage.DownLoadSongsDataTillHere(Currentlevelnumber);
             return;
         }
-        SongsServerUpdates.mee.loadMyAudioFromLocal(myData.songID, (dataa) =>
+        SongsServerUpdates.mee.loadMyAudioFromLocal(myData.songID, (clip) =>
         {
-            myClip = dataa;
+            myClip = clip;
             // A null clip leaves the player on the list.
             if (myClip == null)
             {
@@ -145,11 +145,11 @@ public class PellatoSongDataUI : MonoBehaviour
     /// a bad or short string, the entries parsed before the failure keep their new values and the
     /// rest keep their old ones.
     /// </summary>
-    public void setMyLoops(string loopsStrin)
+    public void setMyLoops(string loopsString)
     {
         try
         {
-            string[] parts = loopsStrin.Split('|');
+            string[] parts = loopsString.Split('|');
             myloops[0] = float.Parse(parts[0]);
             myloops[1] = float.Parse(parts[1]);
             myloops[2] = float.Parse(parts[2]);
@@ -164,11 +164,11 @@ public class PellatoSongDataUI : MonoBehaviour
     /// Returns true only when both sv and dv differ from the stored ones; a change in just one
     /// gives false. displayName must be set before this call.
     /// </summary>
-    public bool initData(string sondID, string sv, string dv)
+    public bool initData(string songID, string sv, string dv)
     {
         bool needsUpdate = false;
-        myData.songID = sondID;
-        songNameWithExtension = sondID + ".mp3";
+        myData.songID = songID;
+        songNameWithExtension = songID + ".mp3";
         _serverSV = sv;
         _serverDV = dv;
         // In editor mode with the audio already on disk, dv is stored as current and the edit

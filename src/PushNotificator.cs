@@ -80,16 +80,16 @@ public class PushNotificator : MonoBehaviour
 		}
 	}
 
-	public void initOneSignalWithDisID(String oneidd,String googleId)
+	public void initOneSignalWithDisID(String oneSignalID,String googleId)
 	{
-		Zenritro_Utils2018.jarToast ("Init OneSignalID="+oneidd +" googleID="+googleId,true,true);
+		Zenritro_Utils2018.jarToast ("Init OneSignalID="+oneSignalID +" googleID="+googleId,true,true);
 		// Handlers must be chained before EndInit, which completes initialization.
-		OneSignal.StartInit (oneidd, googleId).HandleNotificationOpened (HandleNotification).HandleNotificationReceived (HandleNotificationReceived).EndInit ();
+		OneSignal.StartInit (oneSignalID, googleId).HandleNotificationOpened (HandleNotification).HandleNotificationReceived (HandleNotificationReceived).EndInit ();
 	}
 
-	static void HandleNotification(OSNotificationOpenedResult resss)
+	static void HandleNotification(OSNotificationOpenedResult result)
 	{
-		print("GameControllerExample:HandleNotification:message" + resss);
+		print("GameControllerExample:HandleNotification:message" + result);
 	}
 
 	static void HandleNotificationReceived(OSNotification result)

@@ -36,11 +36,11 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 	int silenceBeforeEnd = 1;
 	int currentLoopIndx = 0;
 	bool preMoveTile = false;
-	float lerptimee = 0.1f;
+	float lerptime = 0.1f;
 	[HideInInspector]
 	public bool EndingThisAndNextLooping = false;
 // to set pitch from sub thread - cant change pitch in sub thread
-	static float setThisFloatToPichOnMainTread = 0f;
+	static float setThisFloatToPitchOnMainThread = 0f;
 	public Color defaultTileColor ;
 	public Color FadeTileColor;
 	public Color shockTileColor;
@@ -131,7 +131,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 	/// Resumes the continue UI - after test ads appear
 	/// </summary>
 	public static void resumeContinuePlay(){
-		setThisFloatToPichOnMainTread = loops [mee.currentLoopIndx];
+		setThisFloatToPitchOnMainThread = loops [mee.currentLoopIndx];
 	}
 	void delaypausesong(){
 		preMoveTile = false;
@@ -152,7 +152,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
                  
 				prevPlayheadToStart = ZenritroGameAudioSource.mee.mySource.time;
 				forTileMovement.y = (ZenritroGameAudioSource.mee.mySource.time * -1111) + initialContainerPosition;
-			    myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptimee); 
+			    myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptime); 
                 ZenritroGameAudioSource.mee.mySource.Play ();
 				Invoke ("delaypausesong", 0.2f);
 				preMoveTile = true;
@@ -169,7 +169,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 					}
 				}	
 				forTileMovement.y = (ZenritroGameAudioSource.mee.mySource.time * -1111) + initialContainerPosition;
-				myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptimee); 
+				myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptime); 
 				if (ZenritroGameAudioSource.mee.mySource.time >= balutmspectrum.songLenghtRounded) {
 					Debug.Log ("Song End Came..");
 					if (ZenritroGameAudioSource.mee.useSoundLoops) {
@@ -223,14 +223,14 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 			//repeat the upper movement tracks - if not it resets automatically [to initial poisition]
 			if (preMoveTile == true) {
 				forTileMovement.y = (ZenritroGameAudioSource.mee.mySource.time * -1111) + initialContainerPosition;
-				myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptimee); 
+				myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptime); 
 			}
 			return;
 		}
 		#region Note for EditorEditor
 		if (ZenritroGameAudioSource.ISEditorMode) {
 			forTileMovement.y = (ZenritroGameAudioSource.mee.mySource.time * -1111) + initialContainerPosition;
-			myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptimee); 
+			myrect.localPosition = Vector3.Lerp(myrect.localPosition,forTileMovement,lerptime); 
 			//make it active if its Current playing tile
 			if (ZenritroGameAudioSource.ISEditorMode) {
 				if (ZenritroGameAudioSource.mee.mySource.isPlaying) {
@@ -359,11 +359,11 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		for (int i = 0; i < 400; i++) {
 			string newTime = jumptopart.ToString("0.00");
 			jumptopart -= 0.01f;
-			int searchIndexx = SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (newTime);
-			if (searchIndexx >= 0) {
-				currentPlayingTileIndex =  searchIndexx ;
+			int searchIndex = SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (newTime);
+			if (searchIndex >= 0) {
+				currentPlayingTileIndex =  searchIndex ;
 				tillHerePoolPlaced = currentPlayingTileIndex;
-				Debug.Log ("found testing jump tile="+newTime+" indexx="+searchIndexx);
+				Debug.Log ("found testing jump tile="+newTime+" indexx="+searchIndex);
 				break;
 			}
 		}
@@ -388,8 +388,8 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		prevPlayheadToStart = 0;
 		ZenritroGameAudioSource.mee.mySource.Stop ();
 	}
-	public void createTileForEditing(string timee){
-		float tileTime = float.Parse (timee);
+	public void createTileForEditing(string timeString){
+		float tileTime = float.Parse (timeString);
 		createUITileForEditing (tileTime);
 	}
 	public void startLevelFrom_currentPlayingSongUI(){
@@ -440,17 +440,17 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 	}
 
 	void Update(){
-		if (setThisFloatToPichOnMainTread != 0) {
+		if (setThisFloatToPitchOnMainThread != 0) {
 			if (mee != null) {
 				mee.CancelInvoke ("delaypausesong");
 				mee.preMoveTile = false;
 			}
-			ZenritroGameAudioSource.mee.mySource.pitch =	setThisFloatToPichOnMainTread;
+			ZenritroGameAudioSource.mee.mySource.pitch =	setThisFloatToPitchOnMainThread;
 			mee.PlaySongNow();
 			if (GameConfigs2018.mee) {
 				GameConfigs2018.mee.showRotationAds(0,AdsPageType.ingame,false);
 			}
-			setThisFloatToPichOnMainTread = 0;
+			setThisFloatToPitchOnMainThread = 0;
 
 		}
 
@@ -492,10 +492,10 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 	/// <summary>
 	///Moving the tiles to next song time
 	/// </summary>
-	/// <param name="speedd">Speedd.</param>
-	internal void moveTileContainerInstant(float speedd)
+	/// <param name="speed">Speed.</param>
+	internal void moveTileContainerInstant(float speed)
     {
-		myrect.localPosition = new Vector3(0, ZenritroGameAudioSource.mee.mySource.time * -speedd + initialContainerPosition,0);
+		myrect.localPosition = new Vector3(0, ZenritroGameAudioSource.mee.mySource.time * -speed + initialContainerPosition,0);
 	}
 	//just adding pool-phoenix code here - no need to change editor method for it
     [Header("Pool Tiles")]

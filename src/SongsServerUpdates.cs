@@ -196,11 +196,11 @@ public class SongsServerUpdates : MonoBehaviour
             downloadData = 0;
             // sv is stored only after the file loads as a clip over 10 s. If the load fails, the
             // counter does not advance.
-            mee.loadMyAudioFromLocal(currentUpdatingSongUI.myData.songID, (dataa) =>
+            mee.loadMyAudioFromLocal(currentUpdatingSongUI.myData.songID, (clip) =>
             {
-                if (dataa != null)
+                if (clip != null)
                 {
-                    UnityEngine.Debug.Log("got song in Phone=" + dataa.length);
+                    UnityEngine.Debug.Log("got song in Phone=" + clip.length);
                     currentUpdatingSongUI.doneSVUpdate();
                     currentUpdatingSongUI.isAllUpdated();
                     currentUpdatingSongUI = null;
@@ -221,8 +221,8 @@ public class SongsServerUpdates : MonoBehaviour
         }
         if (!gotIt && currentUpdatingSongUI != null)
         {
-            // hundredd is a float, so e.g. 42 / 100 gives 0.42 rather than integer 0.
-            currentUpdatingSongUI.showProgressMe(downloadData / hundredd, DownLoadSpeed);
+            // hundred is a float, so e.g. 42 / 100 gives 0.42 rather than integer 0.
+            currentUpdatingSongUI.showProgressMe(downloadData / hundred, DownLoadSpeed);
         }
 
         if (delayNextCall!=0 && !webClient.IsBusy)
@@ -252,7 +252,7 @@ public class SongsServerUpdates : MonoBehaviour
         }
     }
 
-    float hundredd = 100;
+    float hundred = 100;
 
 
 
@@ -268,9 +268,9 @@ public class SongsServerUpdates : MonoBehaviour
     {
         // Only one pending callback; a new call replaces any earlier one before it fires.
         myCurrentCallBAck = callbacker;
-        string Extntion = ".mp3";
-        string _songPathLocal = "file:///" + persistentDP + "/" + songID + Extntion;
-        if (isAvailbleInLocal(songID + Extntion))
+        string extension = ".mp3";
+        string _songPathLocal = "file:///" + persistentDP + "/" + songID + extension;
+        if (isAvailbleInLocal(songID + extension))
         {
             if (songID==SoundsPage.allSongsUIKeys[0])
             {
@@ -281,10 +281,10 @@ public class SongsServerUpdates : MonoBehaviour
         else if (songID == SoundsPage.allSongsUIKeys[0])
         {
             UnityEngine.Debug.Log("First song from Resources..!");
-            AudioClip CV = Resources.Load(songID, typeof(AudioClip)) as AudioClip;
-            if (CV != null && CV.length > .5f)
+            AudioClip clip = Resources.Load(songID, typeof(AudioClip)) as AudioClip;
+            if (clip != null && clip.length > .5f)
             {
-                LoadedSong(CV);
+                LoadedSong(clip);
             }
             else
             {
@@ -340,9 +340,9 @@ public class SongsServerUpdates : MonoBehaviour
     }//end coroutine
 
 
-    public static bool isAvailbleInLocal(string songIDWithExternsion)
+    public static bool isAvailbleInLocal(string songIDWithExtension)
     {
-        string _songPathLocal = persistentDP + "/" + songIDWithExternsion;
+        string _songPathLocal = persistentDP + "/" + songIDWithExtension;
         UnityEngine.Debug.Log("checkAvailble=" + _songPathLocal);
         return File.Exists(_songPathLocal);
     }

@@ -204,11 +204,11 @@ public class SoundsPage : MonoBehaviour {
 	IEnumerator downloadJson(string _songID)
 	{
 		// The URL is the catalogue path followed by the song id and ".json".
-		WWW jsonn = new WWW (s3link+_songID+".json");
-		yield return jsonn;
-		if(jsonn.error==null && !string.IsNullOrEmpty(jsonn.text))
+		WWW json = new WWW (s3link+_songID+".json");
+		yield return json;
+		if(json.error==null && !string.IsNullOrEmpty(json.text))
 		{
-			PlayerPrefs.SetString(_songID+"_json", jsonn.text);
+			PlayerPrefs.SetString(_songID+"_json", json.text);
 			Debug.Log("UpdatedJson="+_songID);
 			getMySongUIOfThis(_songID).doneDVUpdate();
 

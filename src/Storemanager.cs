@@ -12,10 +12,10 @@ public class Storemanager : MonoBehaviour
 		PlayerPrefs.GetInt(Storemanager.Totaldiamonds, 1);
 		PlayerPrefs.GetInt(Storemanager.Totallives, 1);
 	}
-	public static void addDefaultDiamonds(int defaultDiamondss)
+	public static void addDefaultDiamonds(int defaultDiamonds)
 	{
 		if (!PlayerPrefs.HasKey (Totaldiamonds) || !PlayerPrefs.HasKey ("changeddefdiamonds")) {
-			PlayerPrefs.SetInt(Storemanager.Totaldiamonds, defaultDiamondss);
+			PlayerPrefs.SetInt(Storemanager.Totaldiamonds, defaultDiamonds);
 		}
 		Storemanager.GetDiamonds();
 	}

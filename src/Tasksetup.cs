@@ -117,18 +117,18 @@ public class Tasksetup : MonoBehaviour {
 	{
 		popupOfTask_L.gameObject.SetActive(false);
 	}
-	public static void setMyTaskKey(string keyy)
+	public static void setMyTaskKey(string key)
 	{
 		// Key format is gameid_reward_text_keyword, e.g. "gameA_3_Get coins_Studio" stores reward
 		// "3"; fewer than four parts are rejected and extra parts are ignored.
-		if(keyy.Split('_').Length>3)
+		if(key.Split('_').Length>3)
 		{
 			// A task for another game starts over.
-			if(PlayerPrefs.GetString("currentgameid")!=keyy.Split('_')[0])PlayerPrefs.SetString("status2018",string.Empty);
-			PlayerPrefs.SetString("currentgameid",keyy.Split('_')[0]);
-			PlayerPrefs.SetString("taskreward",keyy.Split('_')[1]);
-			PlayerPrefs.SetString("mytextfortask",keyy.Split('_')[2]);
-			PlayerPrefs.SetString("keywordtask",keyy.Split('_')[3]);
+			if(PlayerPrefs.GetString("currentgameid")!=key.Split('_')[0])PlayerPrefs.SetString("status2018",string.Empty);
+			PlayerPrefs.SetString("currentgameid",key.Split('_')[0]);
+			PlayerPrefs.SetString("taskreward",key.Split('_')[1]);
+			PlayerPrefs.SetString("mytextfortask",key.Split('_')[2]);
+			PlayerPrefs.SetString("keywordtask",key.Split('_')[3]);
 			if(mee!=null)	mee.myText.text = PlayerPrefs.GetString("mytextfortask","Get Reward Now..!");
 		}
 		else
@@ -140,22 +140,22 @@ public class Tasksetup : MonoBehaviour {
 	void giveTaskRewardNow()
 	{
 		// The reward must be numeric; int.Parse throws otherwise.
-		int gg=int.Parse(PlayerPrefs.GetString("taskreward"))-1;
+		int rewardIndex=int.Parse(PlayerPrefs.GetString("taskreward"))-1;
 		// Rewards 1 to N map to inappIds_All[0] to [N-1] and grant that product as if bought, e.g.
 		// "3" grants inappIds_All[2].
-		if(gg>-1 && gg<GameConfigs2018.mee.inappIds_All.Length)
+		if(rewardIndex>-1 && rewardIndex<GameConfigs2018.mee.inappIds_All.Length)
 		{
 			GooglePurchase purchase = new GooglePurchase(new Dictionary<string, object>());
-			purchase.productId = GameConfigs2018.mee.inappIds_All[gg];
+			purchase.productId = GameConfigs2018.mee.inappIds_All[rewardIndex];
 			GameConfigs2018.fromPromo=true;
 			GameConfigs2018.mee.SendMessage("InappSuccessCallBacks", purchase);
 		}
-		else if(gg>=10){
-				gg=gg+1;
-			GameConfigs2018.mee.SendMessage("AddCoinsCallBack",gg);
+		else if(rewardIndex>=10){
+				rewardIndex=rewardIndex+1;
+			GameConfigs2018.mee.SendMessage("AddCoinsCallBack",rewardIndex);
 		}
 		else{
-			Zenritro_Utils2018.jarToast("TaskKey Issue, \n don't have inapps at "+gg);
+			Zenritro_Utils2018.jarToast("TaskKey Issue, \n don't have inapps at "+rewardIndex);
 		}
 	}
 

@@ -13,7 +13,7 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 	[HideInInspector]
 	public int thisIndex=-1;
 	private RectTransform rt;
-	float hightt;
+	float height;
 	[HideInInspector]
 	public bool igotClick;
 
@@ -90,9 +90,9 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 
 	public void pushMeTowards(float myNextTileTime)
 	{
-		hightt = myNextTileTime * 1111 - rt.localPosition.y;
+		height = myNextTileTime * 1111 - rt.localPosition.y;
 
-		if (hightt >= 700) {
+		if (height >= 700) {
 			myImg.sprite = RenlatiaCanvasPlayArea.mee.lineTileForLongerTiles;
 			myImg.color = Color.white;
 			Overlapimage.gameObject.SetActive(true);
@@ -100,7 +100,7 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 			Setminmaxvalue (); //Default values set here
 		}
 
-		rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, hightt);
+		rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, height);
 		balutmspectrum.lastTileToEndCreating = null;
 	}
 
@@ -215,14 +215,14 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 		{			
 			pos2=RenlatiaCanvasPlayArea.mee.tileContainer.transform.localPosition.y - 175;//Grid position 
 
-			Overlapimage.fillAmount = (pos1-pos2)/hightt;
+			Overlapimage.fillAmount = (pos1-pos2)/height;
 			Overlapimage.fillAmount=Mathf.Clamp(Overlapimage.fillAmount, 0,1);
 
 			Thumboffsetvalue=Overlapimage.fillAmount;
 			Thumboffsetvalue=Mathf.Clamp(Thumboffsetvalue, 0,1);
 
 			pos = Thumbeffect.transform.localPosition;
-			pos.y =Thumboffsetvalue*hightt+55;
+			pos.y =Thumboffsetvalue*height+55;
 			Thumbeffect.transform.localPosition =Vector3.Lerp(Thumbeffect.transform.localPosition,pos,1);
 
 
@@ -234,8 +234,8 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 	//Function used for calculate new min max value according to the tile hight
 	void Setminmaxvalue()
 	{
-		Minvalue= - hightt/2+128;//Starting value Of Thumb effect
-		Maxvalue=hightt/2+25;// Ending value of Thumb effect
+		Minvalue= - height/2+128;//Starting value Of Thumb effect
+		Maxvalue=height/2+25;// Ending value of Thumb effect
 
 		pos = Thumbeffect.transform.localPosition;
 		pos.y=0;
@@ -244,7 +244,7 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 		Overlapimage.fillAmount=0;
 		Thumboffsetvalue=0;
 
-		Overlapimage.rectTransform.sizeDelta=new Vector2(200,hightt);
+		Overlapimage.rectTransform.sizeDelta=new Vector2(200,height);
 	}
 		
 //Pointer down functions 
@@ -258,11 +258,11 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 	{
 		IsDragnow = false;
 		//Showing bonus text animation
-		if(IsDragable==true && Thumboffsetvalue>=0.85f && hightt>=400)
+		if(IsDragable==true && Thumboffsetvalue>=0.85f && height>=400)
 		{
 			if(GamePlayUI.mee)
 			{
-				GamePlayUI.mee.ShowBounstextanim(Mathf.CeilToInt(hightt/400));
+				GamePlayUI.mee.ShowBounstextanim(Mathf.CeilToInt(height/400));
 			}
 		}
 
@@ -275,11 +275,11 @@ public class UIBarBluePrint : MonoBehaviour, IPointerExitHandler,IPointerUpHandl
 		IsDragnow = false;
 
 		//Showing bonus text animation
-		if(IsDragable==true && Thumboffsetvalue>=0.85f&&hightt>=400)
+		if(IsDragable==true && Thumboffsetvalue>=0.85f&&height>=400)
 		{
 			if(GamePlayUI.mee)
 			{
-				GamePlayUI.mee.ShowBounstextanim(Mathf.CeilToInt(hightt/400));
+				GamePlayUI.mee.ShowBounstextanim(Mathf.CeilToInt(height/400));
 			}
 		}
 

@@ -33,29 +33,29 @@ public class Zenritro_FbManager : MonoBehaviour
 
 	public static void LogBeforeBuying(string contentId)
 	{
-		var puse = new Dictionary<string, object>();
-		puse["fb_content_id"] = contentId;
-		puse["fb_currency"]=PlayerPrefs.GetString(contentId+"currency");
-		puse["level"] = GameConfigs2018.currentLevel;
+		var parameters = new Dictionary<string, object>();
+		parameters["fb_content_id"] = contentId;
+		parameters["fb_currency"]=PlayerPrefs.GetString(contentId+"currency");
+		parameters["level"] = GameConfigs2018.currentLevel;
 
 		FB.LogAppEvent(
 			"fb_mobile_initiated_checkout",
 			float.Parse( PlayerPrefs.GetString(contentId,"1")),
-			puse
+			parameters
 		);
 
 		var addtocart = new Dictionary<string, object>();
 		addtocart["level"] = GameConfigs2018.currentLevel;
 	}
 
-	public static void LogPurchaseDoneEvent(string productIdd)
+	public static void LogPurchaseDoneEvent(string productId)
 	{
-		var puse = new Dictionary<string, object>();
-		puse["level"] = GameConfigs2018.currentLevel;
+		var parameters = new Dictionary<string, object>();
+		parameters["level"] = GameConfigs2018.currentLevel;
 		FB.LogPurchase(
-			long.Parse(PlayerPrefs.GetString (productIdd + "amount","1")),
-			PlayerPrefs.GetString (productIdd+"currency"),
-			puse
+			long.Parse(PlayerPrefs.GetString (productId + "amount","1")),
+			PlayerPrefs.GetString (productId+"currency"),
+			parameters
 		);
 	}
 

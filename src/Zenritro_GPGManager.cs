@@ -146,18 +146,18 @@ public class Zenritro_GPGManager : MonoBehaviour
         });
     }
 
-    public static void submitScoreToLeaderBoard(int scoree)
+    public static void submitScoreToLeaderBoard(int score)
     {
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(scoree, "YOUR_LEADERBOARD_ID", (bool success) =>
+            Social.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool success) =>
             {
-                Zenritro_Utils2018.jarToast("Google Play Leader Score submitted=" + scoree, true);
+                Zenritro_Utils2018.jarToast("Google Play Leader Score submitted=" + score, true);
             });
         }
         else
         {
-            Zenritro_Utils2018.jarToast("Google Play Not signed in Ach=" + scoree, true);
+            Zenritro_Utils2018.jarToast("Google Play Not signed in Ach=" + score, true);
         }
     }
 

@@ -188,16 +188,16 @@ public class Zenritro_IABManager : MonoBehaviour
 
 
 
-    public static void AlreadyBoughtFromGame(int indexxZeroBased)
+    public static void AlreadyBoughtFromGame(int indexZeroBased)
     {
 
-        if (indexxZeroBased > -1 && indexxZeroBased < GameConfigs2018.mee.inappIds_All.Length)
+        if (indexZeroBased > -1 && indexZeroBased < GameConfigs2018.mee.inappIds_All.Length)
         {
-            Debug.Log("AlreadyBoughtFromGame=" + GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexxZeroBased]);
-            if (PlayerPrefs.HasKey(GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexxZeroBased] + "onetime"))
+            Debug.Log("AlreadyBoughtFromGame=" + GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexZeroBased]);
+            if (PlayerPrefs.HasKey(GameConfigs2018.mee.inappIds_Buy_OneTimeOnly[indexZeroBased] + "onetime"))
             {
                 GooglePurchase tempPurchase = new GooglePurchase(new Dictionary<string, object>());
-                tempPurchase.productId = GameConfigs2018.mee.inappIds_All[indexxZeroBased];
+                tempPurchase.productId = GameConfigs2018.mee.inappIds_All[indexZeroBased];
                 PlayerPrefs.SetInt(tempPurchase.productId + "given", 1);
                 GameConfigs2018.fromPromo = true;
                 mee.SendMessage("InappSuccessCallBacks", tempPurchase);
@@ -205,7 +205,7 @@ public class Zenritro_IABManager : MonoBehaviour
         }
         else
         {
-            Zenritro_Utils2018.jarToast("Cannot unlock from game=" + indexxZeroBased);
+            Zenritro_Utils2018.jarToast("Cannot unlock from game=" + indexZeroBased);
         }
     }
 

@@ -24,25 +24,25 @@ public class Zenritro_Utils2018 : MonoBehaviour
     {
     }
 
-    public static void jarToast(string msgg, bool fortester = false, bool noEditorAlert = false)
+    public static void jarToast(string msg, bool fortester = false, bool noEditorAlert = false)
     {
         if (!fortester)
         {
-            jarclass("showUnityMsg", msgg);
+            jarclass("showUnityMsg", msg);
         }
         else if (GameConfigs2018.isTester)
         {
-            jarclass("showUnityMsg", msgg);
+            jarclass("showUnityMsg", msg);
         }
 
-        Debug.Log("jartoast=" + msgg);
-        Debug.LogError(msgg);
+        Debug.Log("jartoast=" + msg);
+        Debug.LogError(msg);
     }
-    public static void jarclass(string method, string msgg)
+    public static void jarclass(string method, string msg)
     {
         AndroidJavaClass myjavaclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
-        myjavaclass.CallStatic(method, new object[] { msgg });
-        Debug.Log("JarClass Method=" + method + " LogMsg=" + msgg);
+        myjavaclass.CallStatic(method, new object[] { msg });
+        Debug.Log("JarClass Method=" + method + " LogMsg=" + msg);
     }
     public static bool isGameInstalled(string gamePackageID)
     {
@@ -61,10 +61,10 @@ public class Zenritro_Utils2018 : MonoBehaviour
     //------- ACTIVITY HELPERS
     #region Activity External Functions
     //-------------- Other Basic EXternal
-    static void createLocalNotif(string message, string Titlee, long timeInMSecs)
+    static void createLocalNotif(string message, string title, long timeInMSecs)
     {
         AndroidJavaClass myjavaclass = new AndroidJavaClass("com.example.passmsg.MainActivity");
-        myjavaclass.CallStatic("createLocalNotification", new object[] { message, Titlee, timeInMSecs });
+        myjavaclass.CallStatic("createLocalNotification", new object[] { message, title, timeInMSecs });
     }
     public static void StartLocalNotifications()
     {
@@ -76,12 +76,12 @@ public class Zenritro_Utils2018 : MonoBehaviour
         {
             if (receivedString.Length > 1)
             {
-                int coints = 0;
-                int.TryParse(System.Text.RegularExpressions.Regex.Match(receivedString, @"\d+").Value, out coints);
-                if (coints > 0)
+                int coins = 0;
+                int.TryParse(System.Text.RegularExpressions.Regex.Match(receivedString, @"\d+").Value, out coins);
+                if (coins > 0)
                 {
-                    Debug.Log("coins#######" + coints);
-                    GameConfigs2018.mee.SendMessage("AddCoinsCallBack", coints);
+                    Debug.Log("coins#######" + coins);
+                    GameConfigs2018.mee.SendMessage("AddCoinsCallBack", coins);
                 }
             }
         }
@@ -107,9 +107,9 @@ public class Zenritro_Utils2018 : MonoBehaviour
     }
     public static void StartBelowWithTread()
     {
-        Thread ff = new Thread(ListenThread);
-        ff.IsBackground = false;
-        ff.Start();
+        Thread thread = new Thread(ListenThread);
+        thread.IsBackground = false;
+        thread.Start();
     }
     public static void ListenThread()
     {
@@ -123,7 +123,7 @@ public class Zenritro_Utils2018 : MonoBehaviour
     #endregion
 
     //-------- Noficication class
-    public static void showPopupNotificationAt(string descreption)
+    public static void showPopupNotificationAt(string description)
     {
     }
 
@@ -134,9 +134,9 @@ public class Zenritro_Utils2018 : MonoBehaviour
             isInternetReachonMainThread = false;
         }
     }
-    public static void isInternetConnected(MonoBehaviour mee, string hostt, OnInternet callbackk)
+    public static void isInternetConnected(MonoBehaviour mee, string host, OnInternet callback)
     {
-        myCurrentCallBAck = callbackk;
+        myCurrentCallBAck = callback;
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             if (myCurrentCallBAck != null)
@@ -144,17 +144,17 @@ public class Zenritro_Utils2018 : MonoBehaviour
         }
         else
         {
-            mee.StartCoroutine(CheckConnection(hostt, callbackk));
+            mee.StartCoroutine(CheckConnection(host, callback));
         }
     }
 
-    static IEnumerator CheckConnection(string hostt, OnInternet callbackk)
+    static IEnumerator CheckConnection(string host, OnInternet callback)
     {
         float startTime = Time.timeSinceLevelLoad;
         Ping ping;
-        if (!string.IsNullOrEmpty(hostt))
+        if (!string.IsNullOrEmpty(host))
         {
-            ping = new Ping(hostt);
+            ping = new Ping(host);
         }
         else
         {
@@ -167,16 +167,16 @@ public class Zenritro_Utils2018 : MonoBehaviour
             if (ping.isDone && ping.time >= 0)
             {
                 Debug.Log("Network available.");
-                if (callbackk != null)
-                    callbackk(true);
+                if (callback != null)
+                    callback(true);
                 break;
             }
 
             if (Time.timeSinceLevelLoad - startTime > 2f)
             {
                 //----- passed time is more than 2 seconds
-                if (callbackk != null)
-                    callbackk(false);
+                if (callback != null)
+                    callback(false);
                 break;
             }
             yield return new WaitForEndOfFrame();

@@ -27,7 +27,7 @@ public class balutmspectrum : MonoBehaviour {
 	private float prevTimeTheTileCreated;
 	public static UIBarBluePrint lastTileToEndCreating;
 
-	private float incrementorr;
+	private float incrementor;
 	bool stopThisFixedUpdate;
 
 	public static float songLenghtRounded;
@@ -79,12 +79,12 @@ public class balutmspectrum : MonoBehaviour {
 
 		if (beingDraggedSlider == false) {
 			focusSlider.value = ZenritroGameAudioSource.mee.mySource.time;
-			incrementorr = 0;
+			incrementor = 0;
 		} else {
 			// While dragging, the pull-back grows each tick: after three ticks the slider has
 			// dropped 0.0001+0.0002+0.0003 = 0.0006.
-			incrementorr += 0.0001f;
-			mee.focusSlider.value -= incrementorr;
+			incrementor += 0.0001f;
+			mee.focusSlider.value -= incrementor;
 
 		}
 		if (ZenritroGameAudioSource.ISEditorMode == false) {

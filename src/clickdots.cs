@@ -27,27 +27,27 @@ public class clickdots : MonoBehaviour {
 	/// Moves the dot with the lowest myIndex, the one placed longest ago, so a fixed set of dots
 	/// cycles. Needs at least one registered dot.
 	/// </summary>
-	public static void PlaceDot(Vector2 vecc){
+	public static void PlaceDot(Vector2 screenPosition){
 
 		currentDotIndex++;
 		int lowestIdx = myClickDots [0].myIndex;
-		int lowestccounter = 0;
+		int lowestCounter = 0;
 		for (int i = 0; i < myClickDots.Count; i++) {
 			if (lowestIdx > myClickDots [i].myIndex) {
 				lowestIdx = myClickDots [i].myIndex;
-				lowestccounter = i;
+				lowestCounter = i;
 			}
 		}
 
-		myClickDots [lowestccounter].myIndex = currentDotIndex;
+		myClickDots [lowestCounter].myIndex = currentDotIndex;
 
-		Vector2 pppoo;
+		Vector2 localPosition;
 		// Converts the screen point into RenlatiaTileCreateArea's local space.
-		RectTransformUtility.ScreenPointToLocalPointInRectangle (RenlatiaTileCreateArea.myrect, vecc, RenlatiaCanvasPlayArea.mee.myUICam, out pppoo);
+		RectTransformUtility.ScreenPointToLocalPointInRectangle (RenlatiaTileCreateArea.myrect, screenPosition, RenlatiaCanvasPlayArea.mee.myUICam, out localPosition);
 
 
-		if (myClickDots[lowestccounter].myrect) {
-			myClickDots[lowestccounter].myrect.localPosition = pppoo;
+		if (myClickDots[lowestCounter].myrect) {
+			myClickDots[lowestCounter].myrect.localPosition = localPosition;
 
 		}
 	}

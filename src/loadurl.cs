@@ -30,9 +30,9 @@ public sealed class loadurl : MonoBehaviour
 
                 Instantiate (bundle.mainAsset);
 
-                string [] alll=bundle.GetAllAssetNames();
-                for (int k = 0; k < alll.Length; k++) {
-                    print("alllha=" + alll[k]);
+                string [] assetNames=bundle.GetAllAssetNames();
+                for (int k = 0; k < assetNames.Length; k++) {
+                    print("alllha=" + assetNames[k]);
                 }
                 print("In instantiate method....");
 

@@ -43,10 +43,10 @@ public class popupAdForEveryPage : MonoBehaviour
 			if(myBtn!=null)myBtn.interactable=false;
 			if(myImg)
 			{
-				Color aa=Color.white;
+				Color transparent=Color.white;
 				// Alpha 0 hides the image while keeping the component enabled.
-				aa.a=0;
-				myImg.color=aa;
+				transparent.a=0;
+				myImg.color=transparent;
 			}
 			if(downloadStrip)downloadStrip.SetActive(false);	
 		}

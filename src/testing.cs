@@ -21,7 +21,7 @@ public class testing : MonoBehaviour {
 
 	protected int initialContainerPosition = -150;
 	protected Vector3 forTileMovement = Vector3.zero;
-	float lerptimee = 0.1f;
+	float lerptime = 0.1f;
 	protected Vector3 forRedlineVector = Vector3.zero;
 
 
