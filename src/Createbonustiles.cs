@@ -34,7 +34,7 @@ public class Createbonustiles : MonoBehaviour
 		// Builds a pool of 20 tiles stacked upward in the parent's local space.
 		for(int i=0;i<20;i++)
 		{
-            GameObject obj = (GameObject)Instantiate(Tiletocrate);
+            GameObject obj = Instantiate(Tiletocrate);
 			obj.transform.localScale=Vector3.one;
 			obj.transform.SetParent(Tileparent.transform, false);
             _Alltiles.Add(obj);

@@ -91,7 +91,7 @@ public class GamePlayUI : MonoBehaviour
 			Debug.Log("Edit Mode..! No GameUI");
 		}
 		coolPop.gameObject.SetActive(false);
-		if ((bool)ZenritroGameAudioSource.mee)
+		if (ZenritroGameAudioSource.mee)
 		{
 			ZenritroGameAudioSource.stopBGSound();
 		}
@@ -134,7 +134,7 @@ public class GamePlayUI : MonoBehaviour
 		timerCounterlf.text = string.Empty + counterForLf;
 		timerCircle.fillAmount = 0f;
 		InvokeRepeating("counterlff", 1.1f, 1.1f);
-		if ((bool)GameConfigs2018.mee)
+		if (GameConfigs2018.mee)
 		{
 			GameConfigs2018.mee.showRotationAds(1, AdsPageType.prelf, false);
 		}
@@ -146,7 +146,7 @@ public class GamePlayUI : MonoBehaviour
 	/// </summary>
 	private void counterlff()
 	{
-		if ((Object)Reporter.mee != (Object)null && Reporter.mee.show)
+		if (Reporter.mee != null && Reporter.mee.show)
 		{
 			return;
 		}
@@ -196,7 +196,7 @@ public class GamePlayUI : MonoBehaviour
 		// Cancelling first leaves only one delayed check pending when results are shown again.
 		CancelInvoke("Checksharebuttons");
 		Invoke("Checksharebuttons", 0.5f);
-		if ((bool)GameConfigs2018.mee)
+		if (GameConfigs2018.mee)
 		{
 			GameConfigs2018.mee.showRotationAds(1, AdsPageType.lf, false);
 		}
@@ -254,7 +254,7 @@ public class GamePlayUI : MonoBehaviour
 
 	private void lfdealyForAnim()
 	{
-		if ((bool)GameConfigs2018.mee)
+		if (GameConfigs2018.mee)
 		{
 			GameConfigs2018.mee.showRotationAds(1, AdsPageType.lc, false);
 		}
@@ -314,9 +314,9 @@ public class GamePlayUI : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Debug.Log("Escape +" + Levelfailpage.activeSelf + " " + Levelcomplete.activeSelf + " " + failPopup.gameObject.activeSelf);
-			if (!Levelfailpage.activeSelf && !Levelcomplete.activeSelf && !failPopup.gameObject.activeSelf && (Object)SoundsPage.currentPlayingSongUI != (Object)null && SoundsPage.currentPlayingSongUI.isJsonAvailble)
+			if (!Levelfailpage.activeSelf && !Levelcomplete.activeSelf && !failPopup.gameObject.activeSelf && SoundsPage.currentPlayingSongUI != null && SoundsPage.currentPlayingSongUI.isJsonAvailble)
 			{
-				if ((Object)SoundsPage.currentPlayingSongUI != (Object)null)
+				if (SoundsPage.currentPlayingSongUI != null)
 				{
 					ZenritroGameAudioSource.mee.mySource.Pause();
 				}
@@ -428,7 +428,7 @@ public class GamePlayUI : MonoBehaviour
 
 	public void ShowBounstextanim(int Number)
 	{
-		if ((bool)Bonustextobj.GetComponent<Text>())
+		if (Bonustextobj.GetComponent<Text>())
 		{
 			Bonustextobj.GetComponent<Text>().text = "+" + Number;
 		}

@@ -21,7 +21,7 @@ public class Maincontroller : MonoBehaviour
 
         for (int i = 0; i < Userdata.Length; i++)
         {
-            GameObject Go = GameObject.Instantiate(_Mainstripobj) as GameObject;
+            GameObject Go = GameObject.Instantiate(_Mainstripobj);
             Go.transform.localScale = Vector3.one;
             Go.transform.localPosition = Vector3.zero;
             // Parented keeping the local pose, so the zero position and unit scale set above stay local.

@@ -71,11 +71,11 @@ public class MenuPage : MonoBehaviour {
         me = this;
         if (SoundsPage.mee == null)
         {
-            GameObject s = Instantiate(soundsPageRef) as GameObject;
+            Instantiate(soundsPageRef);
         }
         if (ZenritroGameAudioSource.mee == null)
         {
-            GameObject s = Instantiate(soundAndSongsRef) as GameObject;
+            Instantiate(soundAndSongsRef);
         }
 
         // Coming back from a level opens the songs list instead of the home page.

@@ -510,7 +510,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		tillHerePoolPlaced = -1;
 		currentPlayingTileIndex = 0;
 		for (int i = 0; i < poolMaxCount; i++) {
-			GameObject go = Instantiate (UiTilesBluePrint,mee.tileContainer.transform) as GameObject;
+			GameObject go = Instantiate (UiTilesBluePrint,mee.tileContainer.transform);
 			go.SetActive (false);
 			UIBarBluePrint uib = go.GetComponent<UIBarBluePrint> ();
 			allTilePools.Add (uib);
@@ -538,7 +538,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 			}
 		}
 		//getting extra
-		GameObject go = Instantiate (mee.UiTilesBluePrint,mee.tileContainer.transform) as GameObject;
+		GameObject go = Instantiate (mee.UiTilesBluePrint,mee.tileContainer.transform);
 		go.SetActive (true);
 		UIBarBluePrint uib = go.GetComponent<UIBarBluePrint> ();
 		allTilePools.Add (uib);
@@ -567,12 +567,11 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		if (!NeedTiles) {
 			return;
 		}
-		int qw = allTilePools.Count;
 		int removeVal = 1;
 		if (ZenritroGameAudioSource.ISEditorMode) {
 			removeVal = 5; // let it fall to more below into bottom panel
 		}
-		for (int i = 0; i < qw; i++) {
+		for (int i = 0; i < allTilePools.Count; i++) {
 			if (allTilePools [i].thisIndex < (currentPlayingTileIndex-removeVal)) {
 				allTilePools [i].ResetTileNow ();
 				mee.createNextPoolUITile(allTilePools[i]);
@@ -581,9 +580,9 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		}
 	}
 
-	public void CreatePoolDots(int Countt){
-		for (int i = 0; i < Countt; i++) {
-			GameObject go = Instantiate (dotRef,mee.tileContainer.transform) as GameObject;
+	public void CreatePoolDots(int count){
+		for (int i = 0; i < count; i++) {
+			GameObject go = Instantiate (dotRef,mee.tileContainer.transform);
 			go.SetActive (true);
 			go.GetComponent<clickdots> ().myIndex = i;
 			clickdots.currentDotIndex++;

@@ -202,7 +202,7 @@ public class RenlatiaTileCreateArea : MonoBehaviour
 			}
 		Debug.Log ("Min=" + Min);
 		Debug.Log ("Max=" + Max);
-		int indexOfHigh=(int)SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (Max.ToString("0.00"));
+		int indexOfHigh=SoundsPage.currentPlayingSongUI.myData.allTimes.IndexOf (Max.ToString("0.00"));
 		Debug.Log ("indexOfHigh="+indexOfHigh +" highname="+Max.ToString("0.00"));
 		// No time after the latest selected tile (the song's last, or one not in the list): nothing to stretch to.
 		if (indexOfHigh < 0 || indexOfHigh + 1 >= SoundsPage.currentPlayingSongUI.myData.allTimes.Count) {

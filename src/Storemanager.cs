@@ -32,13 +32,11 @@ public class Storemanager : MonoBehaviour
 	}
 	public static void AddLives(int Assignlives)
 	{
-		int @int = PlayerPrefs.GetInt(Storemanager.Totallives);
-		PlayerPrefs.SetInt(Storemanager.Totallives, @int + Assignlives);
+		PlayerPrefs.SetInt(Storemanager.Totallives, PlayerPrefs.GetInt(Storemanager.Totallives) + Assignlives);
 	}
-	public static void AddDiamonds(int Assignlives)
+	public static void AddDiamonds(int Assigndiamonds)
 	{
-		int @int = PlayerPrefs.GetInt(Storemanager.Totaldiamonds);
-		PlayerPrefs.SetInt(Storemanager.Totaldiamonds, @int + Assignlives);
+		PlayerPrefs.SetInt(Storemanager.Totaldiamonds, PlayerPrefs.GetInt(Storemanager.Totaldiamonds) + Assigndiamonds);
 		if (Diamondpage.Obj != null) {
 			Diamondpage.Obj.myDiamonds.text = Storemanager.GetDiamonds ().ToString();
 		}
@@ -46,13 +44,11 @@ public class Storemanager : MonoBehaviour
 	}
 	public static void DeductLives(int Assignlives)
 	{
-		int @int = PlayerPrefs.GetInt(Storemanager.Totallives);
-		PlayerPrefs.SetInt(Storemanager.Totallives, @int - Assignlives);
+		PlayerPrefs.SetInt(Storemanager.Totallives, PlayerPrefs.GetInt(Storemanager.Totallives) - Assignlives);
 	}
-	public static void DeductDiamonds(int Assignlives)
+	public static void DeductDiamonds(int Assigndiamonds)
 	{
-		int @int = PlayerPrefs.GetInt(Storemanager.Totaldiamonds);
-		PlayerPrefs.SetInt(Storemanager.Totaldiamonds, @int - Assignlives);
+		PlayerPrefs.SetInt(Storemanager.Totaldiamonds, PlayerPrefs.GetInt(Storemanager.Totaldiamonds) - Assigndiamonds);
 		if (Diamondpage.Obj != null) {
 			Diamondpage.Obj.myDiamonds.text = Storemanager.GetDiamonds ().ToString();
 		}

@@ -44,7 +44,7 @@ public class Tilecreator : MonoBehaviour {
 	}
 
 	void Createtilenow(){
-	   GameObject o=(GameObject)Instantiate (currentTileToCreate);
+	   GameObject o=Instantiate (currentTileToCreate);
 		o.transform.localScale=scalevalues;
 		pos.y=Yval;
 	  o.transform.position=pos;

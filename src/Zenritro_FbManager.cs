@@ -43,9 +43,6 @@ public class Zenritro_FbManager : MonoBehaviour
 			float.Parse( PlayerPrefs.GetString(contentId,"1")),
 			parameters
 		);
-
-		var addtocart = new Dictionary<string, object>();
-		addtocart["level"] = GameConfigs2018.currentLevel;
 	}
 
 	public static void LogPurchaseDoneEvent(string productId)

@@ -46,7 +46,7 @@ public class balutmspectrum : MonoBehaviour {
 		focusSlider.maxValue = SoundsPage.currentPlayingSongUI.myClip.length;
 
 		for (int i = 0; i < 512; i++) {
-			GameObject drag = Instantiate (copyObj) as GameObject;	
+			GameObject drag = Instantiate (copyObj);	
 			drag.transform.SetParent (parentUI.transform, false);
 		}
 		// GetComponentsInChildren also returns parentUI's own Image first, so the 512 bars sit at
