@@ -164,7 +164,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 						// show only bars from par 6
 						Zenritro_Utils2018.jarToast ("Piano:testing jump..!", false,false);
 						ZenritroGameAudioSource.mee.mySource.time = balutmspectrum.songLenghtRounded*0.8f;
-						getMyTileForTEsting ();
+						getMyTileForTesting ();
 						checkAndReuseTiles ();
 					}
 				}	
@@ -354,7 +354,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 			return fl.ToString ("0.00");
 		}
 	}
-	public void getMyTileForTEsting(){
+	public void getMyTileForTesting(){
 		float jumptopart = ZenritroGameAudioSource.mee.mySource.time;
 		for (int i = 0; i < 400; i++) {
 			string newTime = jumptopart.ToString("0.00");
@@ -415,7 +415,7 @@ public class RenlatiaCanvasPlayArea : RenlatiaTileCreateArea {
 		Debug.Log ("createdMyChilds = " + tileContainer.transform.childCount);
 	}
 	public void onSaveButtonClick(){
-		RenlatiaEditorAndSaver.mee.saveToXML ();
+		RenlatiaEditorAndSaver.mee.saveToJson ();
 	}
 	public void testingsaveToPlayerPref(){
 		Debug.Log ("saved..!");

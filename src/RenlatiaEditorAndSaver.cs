@@ -8,20 +8,20 @@ using System.Threading;
 public class RenlatiaEditorAndSaver : MonoBehaviour {
 	public static RenlatiaEditorAndSaver mee;
 	public static bool finishCreateNow = false;
-	private string localpathToSaveXML = string.Empty;
+	private string localpathToSaveJson = string.Empty;
 	// Use this for initialization
 	void Awake(){
 		mee = this;
 	}
 	void Start () {
 		Debug.Log ("song name="+ZenritroGameAudioSource.mee.mySource.clip.name);
-		localpathToSaveXML = Application.persistentDataPath+"/"+SoundsPage.currentPlayingSongUI.myData.songID+".json";
+		localpathToSaveJson = Application.persistentDataPath+"/"+SoundsPage.currentPlayingSongUI.myData.songID+".json";
 
 	}
-	public void saveToXML(){
+	public void saveToJson(){
 		string json = JsonUtility.ToJson (SoundsPage.currentPlayingSongUI.myData,true);
-		File.WriteAllText (localpathToSaveXML, json);
-		Zenritro_Utils2018.jarToast ("saved locally="+localpathToSaveXML,false, false);
+		File.WriteAllText (localpathToSaveJson, json);
+		Zenritro_Utils2018.jarToast ("saved locally="+localpathToSaveJson,false, false);
         RenlatiaCanvasPlayArea.mee.saveButton.gameObject.SetActive(false);
 	}
     static WebClient webClient = new WebClient();
@@ -30,7 +30,7 @@ public class RenlatiaEditorAndSaver : MonoBehaviour {
 
     static string finalFileWithPath;
     static string finalFileToDownloadFromServer;
-    static void updateLocalSongFromServer()
+    static void updateLocalJsonFromServer()
     {
         finalFileWithPath = SongsServerUpdates.getFilePathOfThis(SoundsPage.currentPlayingSongUI.myData.songID + ".json");
         finalFileToDownloadFromServer = SoundsPage.s3link + SoundsPage.currentPlayingSongUI.myData.songID + ".json";
@@ -40,10 +40,10 @@ public class RenlatiaEditorAndSaver : MonoBehaviour {
             Debug.Log("deleted old song at..!" + finalFileWithPath);
         }
         
-        thread = new Thread(Downloadsong);
+        thread = new Thread(Downloadjson);
         thread.Start();
     }
-    static void Downloadsong()
+    static void Downloadjson()
     {
         try
         {
@@ -54,7 +54,7 @@ public class RenlatiaEditorAndSaver : MonoBehaviour {
             Debug.LogError("While downloading Song : " + e.Message);
         }
     }
-    void CompletedSongStorage(object sender, AsyncCompletedEventArgs e)
+    void CompletedJsonStorage(object sender, AsyncCompletedEventArgs e)
     {
         Debug.Log("Download Completed in callback=");
         thread.Abort();

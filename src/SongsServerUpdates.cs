@@ -263,11 +263,11 @@ public class SongsServerUpdates : MonoBehaviour
     /**** Important-----------------------    Main Methods   -----------------*/
 
     public delegate void OnSongLoaded(AudioClip done);
-    protected OnSongLoaded myCurrentCallBAck;
+    protected OnSongLoaded myCurrentCallBack;
     public void loadMyAudioFromLocal(string songID,OnSongLoaded callbacker)
     {
         // Only one pending callback; a new call replaces any earlier one before it fires.
-        myCurrentCallBAck = callbacker;
+        myCurrentCallBack = callbacker;
         string extension = ".mp3";
         string _songPathLocal = "file:///" + persistentDP + "/" + songID + extension;
         if (isAvailbleInLocal(songID + extension))
@@ -304,11 +304,11 @@ public class SongsServerUpdates : MonoBehaviour
     void LoadedSong(AudioClip downloaded)
     {
        
-        if (myCurrentCallBAck!=null)
+        if (myCurrentCallBack!=null)
         {
-            myCurrentCallBAck(downloaded);
+            myCurrentCallBack(downloaded);
             // Cleared after firing, so each callback runs at most once.
-            myCurrentCallBAck = null;
+            myCurrentCallBack = null;
         }
     }
 

@@ -18,7 +18,7 @@ public class Zenritro_Utils2018 : MonoBehaviour
 
     public static bool isInternetReachonMainThread = true;
     public delegate void OnInternet(bool done);
-    protected static OnInternet myCurrentCallBAck;
+    protected static OnInternet myCurrentCallBack;
 
     void Start()
     {
@@ -136,11 +136,11 @@ public class Zenritro_Utils2018 : MonoBehaviour
     }
     public static void isInternetConnected(MonoBehaviour mee, string host, OnInternet callback)
     {
-        myCurrentCallBAck = callback;
+        myCurrentCallBack = callback;
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            if (myCurrentCallBAck != null)
-                myCurrentCallBAck(false);
+            if (myCurrentCallBack != null)
+                myCurrentCallBack(false);
         }
         else
         {

@@ -111,7 +111,7 @@ public class balutmspectrum : MonoBehaviour {
 
 
 			if (SoundsPage.currentPlayingSongUI.isJsonAvailble == false) {
-				RenlatiaEditorAndSaver.mee.saveToXML ();
+				RenlatiaEditorAndSaver.mee.saveToJson ();
 			} else {
 				//should not come here
 				Zenritro_Utils2018.jarToast ("Piano:isJsonAvailble..! should not come here at END");
