@@ -278,10 +278,10 @@ public class PellatoSongDataUI : MonoBehaviour
     /// <summary>
     /// scaleVal is the fraction from 0 to 1 that sets the bar width, e.g. 0.42 for 42%.
     /// </summary>
-    public void showProgressMe(float scaleVal, string speedx)
+    public void showProgressMe(float scaleVal, string speedText)
     {
         progressBar.transform.localScale = new Vector3(scaleVal, 1f, 1f);
-        progressTxt.text = speedx;
+        progressTxt.text = speedText;
     }
 
     public void iChangedInLocal()
